@@ -1,8 +1,6 @@
-using FMODUnity;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.VFX;
 
 [System.Serializable]
 public class Map

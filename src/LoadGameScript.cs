@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LoadGameScript : MonoBehaviour
+{
+    public bool pointeron = false;
+}

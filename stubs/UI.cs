@@ -1,0 +1,67 @@
+// Stand-ins for the UI packages the scripts use (UnityEngine.UI, UnityEngine.EventSystems and
+// TextMeshPro): no renderer; a text tells the trace when it changes.
+using UnityEngine;
+
+namespace UnityEngine.UI
+{
+    public class Image : Behaviour
+    {
+        public Sprite sprite;
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public class PointerEventData
+    {
+    }
+
+    public interface IPointerEnterHandler
+    {
+        void OnPointerEnter(PointerEventData eventData);
+    }
+
+    public interface IPointerExitHandler
+    {
+        void OnPointerExit(PointerEventData eventData);
+    }
+
+    public interface IPointerClickHandler
+    {
+        void OnPointerClick(PointerEventData eventData);
+    }
+}
+
+namespace TMPro
+{
+    [System.Flags]
+    public enum FontStyles
+    {
+        Normal = 0,
+        Bold = 1,
+        Italic = 2
+    }
+
+    public class TextMeshProUGUI : Behaviour
+    {
+        string shown = string.Empty;
+        public Color color;
+        public float fontSize = 36;
+        public float fontSizeMax = 72;
+        public FontStyles fontStyle;
+
+        public string text
+        {
+            get => shown;
+            set
+            {
+                if (value == shown) return;
+                shown = value;
+                Engine.Trace("[text] " + name + ": " + value);
+            }
+        }
+
+        /// <summary>No mesh is built; the auto-sized font keeps its size.</summary>
+        public void ForceMeshUpdate() { }
+    }
+}
