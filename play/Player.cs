@@ -4,7 +4,8 @@
 //   click NAME    the pointer handlers (enter, click, exit) of the named GameObject, then a frame
 //   wait SECONDS  frames for that long
 //   look          each active sprite holder of the Render the player faces, with its sprite
-// After the last command the frames run on while a clip, timer or scene load is pending.
+// Before the first command and after the last, the frames run on while a clip, timer or scene load
+// is pending.
 using System;
 using System.IO;
 using System.Linq;
@@ -18,6 +19,7 @@ public static class Player
     public static void Run(TextReader input)
     {
         Engine.Boot("Splash");
+        Settle();
         string line;
         while ((line = input.ReadLine()) != null)
         {

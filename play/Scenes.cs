@@ -9,6 +9,7 @@ public static partial class Scenes
     public static void Register()
     {
         Engine.Scenes["Splash"] = Splash;
+        Engine.Scenes["Title"] = Title;
     }
 
     static GameObject Make(string name, Transform parent = null)

@@ -21,11 +21,15 @@ public static class Engine
     static List<(MonoBehaviour target, string method, float due)> invokes = new List<(MonoBehaviour, string, float)>();
     static string pendingScene;
     static bool building;
+
+    /// <summary>True while a scene is being built: its inspector values are not traced.</summary>
+    public static bool Building => building;
     static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
     /// <summary>Forgets every object, timer and stored preference read, for a fresh run.</summary>
     public static void Reset()
     {
+        foreach (GameObject go in objects) MarkDestroyed(go);
         objects = new List<GameObject>();
         toDestroy.Clear();
         invokes.Clear();
@@ -100,10 +104,14 @@ public static class Engine
         Time.time += FrameTime;
     }
 
-    /// <summary>True while a clip still has events to reach, a timer is set or a scene waits.</summary>
+    /// <summary>
+    /// True while a script waits for its Start, a clip still has events to reach, a timer is set
+    /// or a scene waits.
+    /// </summary>
     public static bool Busy()
     {
         if (pendingScene != null || invokes.Count > 0) return true;
+        if (Running().Any(b => !b.started && IsRunning(b))) return true;
         return objects.Any(go => !go.destroyed && go.activeInHierarchy
             && go.components.OfType<Animator>().Any(a => a.enabled && a.HasEventsAhead()));
     }

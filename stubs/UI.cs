@@ -57,7 +57,7 @@ namespace TMPro
             {
                 if (value == shown) return;
                 shown = value;
-                Engine.Trace("[text] " + name + ": " + value);
+                if (!Engine.Building) Engine.Trace("[text] " + name + ": " + value.Replace("\n", "\\n"));
             }
         }
 

@@ -1,18 +1,31 @@
 // Test helper: a fresh run of the start with its own data folder, its trace kept for reading.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public class Run
 {
+    static Dictionary<FieldInfo, object> startValues;
     public readonly StringWriter Trace = new StringWriter();
-    public readonly string DataDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+    public readonly string DataDir;
 
-    public Run()
+    /// <summary>A run with a new data folder, or with the folder of an earlier run.</summary>
+    public Run(string dataDir = null)
     {
+        DataDir = dataDir ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", DataDir);
+        // A new process starts with the static options as declared; so does each run here.
+        FieldInfo[] fields = typeof(CrossSceneInformation).GetFields(BindingFlags.Static | BindingFlags.Public);
+        if (startValues == null)
+        {
+            startValues = new Dictionary<FieldInfo, object>();
+            foreach (FieldInfo f in fields) startValues[f] = f.GetValue(null);
+        }
+        foreach (FieldInfo f in fields) f.SetValue(null, startValues[f]);
         Scenes.Register();
         Engine.Reset();
         Engine.Output = Trace;

@@ -73,6 +73,7 @@ namespace UnityEngine
         public static float Sin(float f) => (float)Math.Sin(f);
         public static float Cos(float f) => (float)Math.Cos(f);
         public static int RoundToInt(float f) => (int)Math.Round(f);
+        public static float Max(float a, float b) => Math.Max(a, b);
     }
 
     /// <summary>Seeded anew at each run, so runs repeat exactly.</summary>

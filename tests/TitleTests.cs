@@ -1,0 +1,81 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+using UnityEngine;
+using Xunit;
+
+public class TitleTests
+{
+    static bool Shown(string name) => Engine.Find(name).activeInHierarchy;
+
+    [Fact]
+    public void FirstRunAsksForTheInitEntryThenShowsTheMenu()
+    {
+        var run = new Run().Play();
+        Assert.True(Shown("InitEntry"));
+        Assert.False(Shown("MainMenu"));
+
+        run.Play("type Begin");
+        Assert.Contains("Init=1", File.ReadAllText(Path.Combine(run.DataDir, "prefs.txt")));
+        Assert.True(Shown("MainMenu") && Shown("Logo"));
+        Assert.False(Shown("InitEntry"));
+
+        new Run(run.DataDir).Play();
+        Assert.True(Shown("MainMenu"));
+        Assert.False(Shown("InitEntry"));
+    }
+
+    [Fact]
+    public void NewGameByTypingLoadsIntroAndAStrayLetterChangesNothing()
+    {
+        var run = new Run().Play("type Begin", "wait 1", "type x", "type new game", "type normal");
+        Assert.DoesNotContain("[text] NewGame: <color=green>x", run.Text);
+        Assert.Contains("[text] HeartText: 3/3", run.Text);
+        Assert.Contains("[scene] load Intro", run.Text);
+        Assert.False(CrossSceneInformation.winter);
+    }
+
+    [Fact]
+    public void WinterEntryStaysInertUntilFuriIsBeaten()
+    {
+        var run = new Run().Play("type Begin", "click NewWinter");
+        Assert.DoesNotContain("[scene] load", run.Text.Substring(run.Text.IndexOf("Title built")));
+
+        File.AppendAllText(Path.Combine(run.DataDir, "prefs.txt"), "Completion=1\n");
+        run = new Run(run.DataDir).Play("click NewWinter");
+        Assert.Contains("[scene] load Winter Intro", run.Text);
+    }
+
+    [Fact]
+    public void ContinueIsDarkWithoutASaveAndLoadsTheGameWithOne()
+    {
+        var run = new Run().Play("type Begin", "click LoadNormal");
+        Assert.DoesNotContain("[scene] load Game", run.Text);
+
+        var data = new SaveData(1, 2, 3, 4, 0, 0, 2.5, 4, 0, 0, 10f, GameInformation.Difficulty.Normal,
+            new bool[1], new bool[1], new bool[1], new bool[1], new bool[1], new bool[1], new bool[1], new bool[1], new bool[5],
+            new int[5], new List<List<List<bool>>>(), Movement.Direction.North);
+        Directory.CreateDirectory(GameInformation.GetFolderPath());
+        using (FileStream fs = File.Create(GameInformation.GetDataPath(false)))
+        {
+            new BinaryFormatter().Serialize(fs, data);
+        }
+        run = new Run(run.DataDir).Play("type continue", "type norm", "type al");
+        Assert.Contains("[text] HeartText: 2.5/4", run.Text);
+        Assert.Contains("[scene] load Game", run.Text);
+        Assert.True(CrossSceneInformation.isLoading);
+    }
+
+    [Fact]
+    public void OptionsAreChangedStoredAppliedAndReadBack()
+    {
+        var run = new Run().Play("type Begin", "wait 1", "type options", "key Down Arrow", "key Right Arrow",
+            "key Down Arrow", "key Down Arrow", "key Left Arrow", "click Fullscreen", "type back");
+        Assert.Contains("Fullscreen=1, Motion=1, Screenshake=0, Music=1, SFX=2", run.Text);
+        Assert.Contains(" windowed", run.Text);
+        Assert.Equal(0.1f, Engine.Find("TitleMusic").GetComponent<AudioSource>().volume);
+
+        run = new Run(run.DataDir).Play("type options");
+        Assert.Contains("[text] Music: < Music: Low >", run.Text);
+    }
+}
