@@ -4,6 +4,7 @@
 //   click NAME    the pointer handlers (enter, click, exit) of the named GameObject, then a frame
 //   wait SECONDS  frames for that long
 //   look          each active sprite holder of the Render the player faces, with its sprite
+//   scene NAME    loads that scene directly, as the editor opens one
 // Before the first command and after the last, the frames run on while a clip, timer or scene load
 // is pending.
 using System;
@@ -11,6 +12,7 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
 
 public static class Player
 {
@@ -59,6 +61,10 @@ public static class Player
                 break;
             case "wait":
                 Engine.Frames((int)Math.Round(float.Parse(argument, System.Globalization.CultureInfo.InvariantCulture) * 60));
+                break;
+            case "scene":
+                SceneManager.LoadScene(argument);
+                Engine.Frame();
                 break;
             case "look":
                 Look();

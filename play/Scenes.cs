@@ -10,6 +10,11 @@ public static partial class Scenes
     {
         Engine.Scenes["Splash"] = Splash;
         Engine.Scenes["Title"] = Title;
+        Engine.Scenes["Intro"] = Intro;
+        Engine.Scenes["Winter Intro"] = WinterIntro;
+        Engine.Scenes["Finale"] = Finale;
+        Engine.Scenes["Winter Credits"] = WinterCredits;
+        Engine.Scenes["Credits"] = Credits;
     }
 
     static GameObject Make(string name, Transform parent = null)

@@ -1,5 +1,5 @@
 // Stand-ins for the UI packages the scripts use (UnityEngine.UI, UnityEngine.EventSystems and
-// TextMeshPro): no renderer; a text tells the trace when it changes.
+// TextMeshPro): no renderer; a text tells the trace when it or its style changes.
 using UnityEngine;
 
 namespace UnityEngine.UI
@@ -48,7 +48,18 @@ namespace TMPro
         public Color color;
         public float fontSize = 36;
         public float fontSizeMax = 72;
-        public FontStyles fontStyle;
+        FontStyles style;
+
+        public FontStyles fontStyle
+        {
+            get => style;
+            set
+            {
+                if (value == style) return;
+                style = value;
+                if (!Engine.Building) Engine.Trace("[style] " + name + ": " + value);
+            }
+        }
 
         public string text
         {

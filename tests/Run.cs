@@ -38,5 +38,12 @@ public class Run
         return this;
     }
 
+    /// <summary>More commands in the same run.</summary>
+    public Run Then(params string[] commands)
+    {
+        foreach (string command in commands) Player.Apply(command);
+        return this;
+    }
+
     public string Text => Trace.ToString();
 }

@@ -49,6 +49,7 @@ namespace UnityEngine
         {
             if (float.IsNegativeInfinity(normalizedTime) && stateName == current) return;
             current = stateName;
+            if (Clip() != null) Engine.Trace("[anim] " + name + ": " + stateName);
             float start = float.IsNegativeInfinity(normalizedTime) ? 0 : normalizedTime;
             time = start * (Clip()?.length ?? 0);
             reached = time - 1e-4f;
