@@ -15,6 +15,7 @@ public static partial class Scenes
         Engine.Scenes["Finale"] = Finale;
         Engine.Scenes["Winter Credits"] = WinterCredits;
         Engine.Scenes["Credits"] = Credits;
+        Engine.Scenes["Game"] = Game;
     }
 
     static GameObject Make(string name, Transform parent = null)

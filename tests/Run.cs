@@ -45,5 +45,24 @@ public class Run
         return this;
     }
 
+    /// <summary>Arrow keys by their first letters, e.g. "U U R U", each given time to end.</summary>
+    public Run Keys(string keys)
+    {
+        foreach (string key in keys.Split(' '))
+        {
+            string name = key == "U" ? "Up" : key == "D" ? "Down" : key == "L" ? "Left" : "Right";
+            Then("key " + name + " Arrow", "wait 1.5");
+        }
+        return this;
+    }
+
+    /// <summary>The Game scene started directly, in winter or not, as the editor would.</summary>
+    public static Run Game(bool winter)
+    {
+        var run = new Run().Play();
+        CrossSceneInformation.winter = winter;
+        return run.Then("scene Game", "wait 1");
+    }
+
     public string Text => Trace.ToString();
 }

@@ -15,7 +15,7 @@ public class StoryTests
         Assert.Equal(FontStyles.Italic, text.fontStyle);
         run.Then("wait 6");
         Assert.Contains("[text] IntroText: So it began.<color=green>_</color>", run.Text);
-        Assert.EndsWith("[scene] load Game\n[scene] Game is missing\n", run.Text);
+        Assert.Contains("[scene] load Game\n", run.Text);
 
         run = new Run().Play("scene Winter Intro");
         Assert.Contains("[text] IntroText: It was cold again.<color=green>_</color>", run.Text);

@@ -223,7 +223,15 @@ namespace UnityEngine
         {
             MethodInfo m = Engine.FindMethod(GetType(), message);
             if (m == null) return false;
-            m.Invoke(this, null);
+            try
+            {
+                m.Invoke(this, null);
+            }
+            catch (TargetInvocationException e)
+            {
+                // As in Unity, a script's exception is logged and the frame goes on.
+                Engine.Trace("[exception] " + GetType().Name + "." + message + ": " + e.InnerException);
+            }
             return true;
         }
     }

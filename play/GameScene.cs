@@ -1,0 +1,207 @@
+// The Game scene: GameInformation with its inspector values and enemies, the four Renders, the
+// player's scripts, the music, the render camera with its clips, the door and the HUD.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+    static readonly string[] EnemyTypes = {"asterisk", "uncorps", "uncorpsofficer", "interstellaruncorps",
+        "layzbones", "wrapnea", "upsetimentary", "archenangel", "polcante", "rancigerator", "carboniferous", "complaingelfish",
+        "guilluminate", "tunnelcarp", "mereswear", "yoyo", "onomatobeea",
+        "cucumbersome", "morsouls", "omnibus", "astronatto", "siclops", "softwarethug",
+        "furi", "festiveuncorps", "missiletoe", "blitzenkrieg", "snowsuki",
+        "chestnaughty", "microecon", "evergreen"};
+    const int Tilesets = 11;
+
+    static string LevelFile(string name) => Path.Combine(AppContext.BaseDirectory, "Levels", name);
+
+    static Texture2D MapImage(string name)
+    {
+        var texture = new Texture2D(1, 1) { name = name };
+        texture.LoadImage(File.ReadAllBytes(LevelFile(name + ".png")));
+        return texture;
+    }
+
+    /// <summary>A floor's map; intro and final maps say so, every floor's boss is on bossFloor.</summary>
+    static Map Floor(string image, Movement.Direction start, int bossFloor, int tileset, bool intro = false, bool final = false)
+    {
+        return new Map
+        {
+            startingDir = start, map = MapImage(image), renderFX = new List<GameObject>(), frostFX = new List<FrostEffect>(),
+            music = Sound(image + " music", 60f), floorBossIsOn = bossFloor, tileset = tileset, isIntro = intro, isFinal = final,
+            doorAnim = "Door", lockedDoorAnim = "LockedDoor", switchOnAnim = "SwitchOn", switchOffAnim = "SwitchOff"
+        };
+    }
+
+    static Animator SpriteObject(string name, Transform parent, params AnimationClip[] clips)
+    {
+        GameObject go = Make(name, parent);
+        go.AddComponent<SpriteRenderer>();
+        return Animate(go, null, clips);
+    }
+
+    static SpriteRenderer[] Holders(string name, int count, Transform parent)
+    {
+        var holders = new SpriteRenderer[count];
+        for (int i = 0; i < count; i++)
+        {
+            holders[i] = SpriteObject(name + "_" + i, parent).GetComponent<SpriteRenderer>();
+        }
+        return holders;
+    }
+
+    static void Game()
+    {
+        GameObject infoObject = Make("GameInformation");
+        var info = infoObject.AddComponent<GameInformation>();
+        foreach (string type in EnemyTypes)
+        {
+            var enemy = Make(type, infoObject.transform).AddComponent<Enemy>();
+            enemy.enemyAttackSFX = Sound(type + " attack");
+            enemy.enemyMissSFX = Sound(type + " miss");
+            enemy.enemyAttackSFX_phase2 = Sound(type + " attack 2");
+            enemy.enemyMissSFX_phase2 = Sound(type + " miss 2");
+        }
+        Enemy Flags(string type) => infoObject.transform.GetChild(Array.IndexOf(EnemyTypes, type)).GetComponent<Enemy>();
+        Flags("carboniferous").inhales = true;
+        Flags("mereswear").swears = true;
+        Flags("omnibus").spits = true;
+        Flags("softwarethug").glitches = true;
+        Flags("siclops").freezes = true;
+        Flags("furi").furi = true;
+        Flags("furi").boss = true;
+        Flags("archenangel").boss = true;
+        Flags("snowsuki").snowman = true;
+        Flags("evergreen").needles = true;
+        Flags("evergreen").boss = true;
+
+        // Eleven floors, as the achievements count floors 1 to 10; 3 to 9 are plain corridors.
+        info.normal_maps = new List<Map> { Floor("normal_0", Movement.Direction.East, 10, 0, intro: true),
+            Floor("normal_1", Movement.Direction.East, 10, 0), Floor("normal_2", Movement.Direction.East, 10, 0) };
+        for (int i = 3; i < 10; i++) info.normal_maps.Add(Floor("corridor", Movement.Direction.East, 10, 0));
+        info.normal_maps.Add(Floor("normal_10", Movement.Direction.East, 10, 1, final: true));
+        info.winter_maps = new List<Map> { Floor("winter_0", Movement.Direction.East, 5, 3, intro: true) };
+        for (int i = 1; i < 5; i++) info.winter_maps.Add(Floor("filler", Movement.Direction.North, 5, 3));
+        info.winter_maps.Add(Floor("winter_5", Movement.Direction.East, 5, 3, final: true));
+        info.normal_xml = new TextAsset(File.ReadAllText(LevelFile("normal.xml")));
+        info.winter_xml = new TextAsset(File.ReadAllText(LevelFile("winter.xml")));
+        info.stairsUp = new Color(1, 0, 1);
+        info.stairsDown = new Color(0, 1, 1);
+        info.snowmanSentences = new List<string> { "do you want to build", "a snowman" };
+        info.snowmanTimers = new List<float> { 10, 10 };
+        info.snowmanItalics = new List<bool> { false, false };
+
+        // Every sound is a blank clip named after its field, every volume full, every sprite sheet
+        // a placeholder name for each tileset.
+        foreach (FieldInfo f in typeof(GameInformation).GetFields(BindingFlags.Public | BindingFlags.Instance))
+        {
+            if (f.FieldType == typeof(AudioClip)) f.SetValue(info, Sound(f.Name));
+            if (f.FieldType == typeof(float) && f.Name.EndsWith("Vol")) f.SetValue(info, 1f);
+            if (f.FieldType == typeof(Texture2D[]))
+            {
+                var sheets = new Texture2D[Tilesets];
+                for (int i = 0; i < Tilesets; i++) sheets[i] = new Texture2D(1, 1) { name = f.Name.Replace("Tex", "") + "_" + i };
+                f.SetValue(info, sheets);
+            }
+        }
+        info.miniAttackSFX = new[] { Sound("mini attack 1"), Sound("mini attack 2") };
+        info.moveSFX = new[] { Sound("step 1", 0.2f), Sound("step 2", 0.2f) };
+        info.toggleSFX = new AudioClip[6];
+        for (int i = 0; i < info.toggleSFX.Length; i++) info.toggleSFX[i] = Sound("switch " + i);
+
+        GameObject sfx = Engine.Prefab(Make("SFX"));
+        info.sfx = sfx.AddComponent<AudioSource>();
+        sfx.AddComponent<CustomSFX>();
+        info.music = Make("Music").AddComponent<AudioSource>();
+        info.lowHP = Make("LowHP").AddComponent<AudioSource>();
+        info.lowHP.clip = Sound("low hp", 2f);
+        info.lowHP.loop = true;
+        info.backspaceSFX = Make("Backspace").AddComponent<AudioSource>();
+        info.backspaceSFX.clip = Sound("backspace", 1f);
+        info.backspaceSFX.loop = true;
+
+        GameObject hud = Make("HUD");
+        info.kana = Animate(Make("Kana", hud.transform), "Idle");
+        info.kanaNormal = Make("KanaNormal", hud.transform).AddComponent<Image>();
+        info.kanaSanta = Make("KanaSanta", hud.transform).AddComponent<Image>();
+        info.flash = Animate(Make("Flash", hud.transform), null, Clip("FruitFlash", 0.5f), Clip("Teleport", 0.5f));
+        info.stunSprite = SpriteObject("Stun", hud.transform, Clip("Stun", 1f));
+        info.stunSprite.gameObject.SetActive(false);
+        info.specialAttack = SpriteObject("SpecialAttack", hud.transform, Clip("Special Attack", 1f));
+        info.staff = Make("Staff", hud.transform).AddComponent<StaffScript>();
+        info.staff.gameObject.SetActive(false);
+        GameObject shake = Make("Shake");
+        info.shake = shake.AddComponent<Screenshake>();
+        Animate(shake, null, Clip("Shake", 0.3f), Clip("SmallShake", 0.2f), Clip("BigShake", 0.5f));
+
+        info.renders = new Render[4];
+        info.attackSprite = new Animator[4];
+        info.explosionSprite = new Animator[4];
+        info.enemyattackSprite = new Animator[4];
+        for (int d = 0; d < 4; d++)
+        {
+            var facing = (Movement.Direction)d;
+            GameObject renderObject = Make("Render" + facing);
+            var render = renderObject.AddComponent<Render>();
+            render.renderDir = facing;
+            render.depth_0_spriteholder = Holders(facing + "Depth0", 6, renderObject.transform);
+            render.depth_1_spriteholder = Holders(facing + "Depth1", 18, renderObject.transform);
+            render.depth_2_spriteholder = Holders(facing + "Depth2", 26, renderObject.transform);
+            render.depth_3_spriteholder = Holders(facing + "Depth3", 26, renderObject.transform);
+            render.floor = Make(facing + "Floor", renderObject.transform).AddComponent<SpriteRenderer>();
+            render.enemySprites = Make(facing + "Enemies", renderObject.transform).transform;
+            foreach (string type in EnemyTypes)
+            {
+                SpriteObject(facing + " " + type, render.enemySprites).gameObject.SetActive(false);
+            }
+            info.renders[d] = render;
+            info.attackSprite[d] = SpriteObject(facing + "Attack", renderObject.transform, Clip("Attack", 0.5f));
+            info.attackSprite[d].gameObject.SetActive(false);
+            info.explosionSprite[d] = SpriteObject(facing + "Explosion", renderObject.transform, Clip("Dust", 1f));
+            info.enemyattackSprite[d] = SpriteObject(facing + "EnemyAttack", renderObject.transform);
+        }
+
+        GameObject renderCamera = Make("RenderCamera");
+        var zooms = new List<AnimationClip> { Clip("Fall", 1f, (1f, "FinishFalling")), Clip("FrostAttack", 1f) };
+        foreach (string zoom in new[] { "Forward", "Left", "Right" })
+        {
+            zooms.Add(Clip("Zoom" + zoom, 0.25f, (0.25f, "FinishCameraZoom")));
+            zooms.Add(Clip("ZoomSoft" + zoom, 0.25f, (0.25f, "FinishCameraZoom")));
+        }
+        zooms.Add(Clip("ZoomBackwards", 0.25f, (0.25f, "FinishCameraZoom")));
+        zooms.Add(Clip("ZoomSoftBackwards", 0.25f, (0.25f, "FinishCameraZoom")));
+        Animate(renderCamera, null, zooms.ToArray());
+        renderCamera.AddComponent<RenderCameraController>();
+        renderCamera.AddComponent<RenderCameraAnimationEvent>();
+        renderCamera.AddComponent<FrostEffect>().enabled = false;
+
+        var movement = Make("Movement").AddComponent<Movement>();
+        GameObject door = Make("Door");
+        door.AddComponent<DoorAnimationEvents>();
+        movement.doorAnimator = Animate(door, null,
+            Clip("Door", 1f, (0.5f, "FadeInstantly"), (1f, "FinishDoor")),
+            Clip("LockedDoor", 1f, (1f, "FinishLockedDoor")),
+            Clip("SwitchOn", 0.5f, (0.5f, "FinishSwitch")),
+            Clip("SwitchOff", 0.5f, (0.5f, "FinishSwitch")));
+
+        var input = Make("InputManager").AddComponent<InputManager>();
+        input.inputText = Text("InputText", string.Empty, hud.transform);
+        var spacebar = Make("Spacebar", hud.transform).AddComponent<SpacebarScript>();
+        spacebar.spacesText = Text("Spaces", string.Empty, spacebar.transform);
+
+        GameObject musicPrefab = Engine.Prefab(Make("MusicPrefab"));
+        musicPrefab.AddComponent<AudioSource>();
+        Animate(musicPrefab, null, Clip("FadeIn", 1f, (0f, "StartFadingIn"), (1f, "FinishFadingIn")), Clip("FadeOut", 1f, (1f, "Kill")));
+        var musicManager = Make("MusicManager").AddComponent<MusicManager>();
+        musicManager.musicprefab = musicPrefab.AddComponent<Music>();
+
+        Make("SteamScript").AddComponent<SteamScript>();
+        Make("CameraResolution").AddComponent<CameraResolution>();
+        Make("FramerateLock").AddComponent<FramerateLock>();
+    }
+}
