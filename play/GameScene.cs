@@ -38,11 +38,21 @@ public static partial class Scenes
         };
     }
 
+    /// <summary>A sprite whose clips each go back to Idle when they end.</summary>
     static Animator SpriteObject(string name, Transform parent, params AnimationClip[] clips)
     {
         GameObject go = Make(name, parent);
         go.AddComponent<SpriteRenderer>();
-        return Animate(go, null, clips);
+        return Back(Animate(go, null, clips));
+    }
+
+    static Animator Back(Animator anim)
+    {
+        foreach (string state in anim.states.Keys)
+        {
+            if (state != "Idle") anim.transitions[state] = "Idle";
+        }
+        return anim;
     }
 
     static SpriteRenderer[] Holders(string name, int count, Transform parent)
@@ -79,6 +89,7 @@ public static partial class Scenes
         Flags("snowsuki").snowman = true;
         Flags("evergreen").needles = true;
         Flags("evergreen").boss = true;
+        Flags("softwarethug").renderAnim = "Glitch";
 
         // Eleven floors, as the achievements count floors 1 to 10; 3 to 9 are plain corridors.
         info.normal_maps = new List<Map> { Floor("normal_0", Movement.Direction.East, 10, 0, intro: true),
@@ -126,18 +137,19 @@ public static partial class Scenes
         info.backspaceSFX.loop = true;
 
         GameObject hud = Make("HUD");
-        info.kana = Animate(Make("Kana", hud.transform), "Idle");
+        info.kana = Back(Animate(Make("Kana", hud.transform), "Idle", Clip("Idle", 1f), Clip("Hurt", 0.5f), Clip("Hmph", 0.5f), Clip("Stun", 1.5f), Clip("Attack", 0.3f)));
         info.kanaNormal = Make("KanaNormal", hud.transform).AddComponent<Image>();
         info.kanaSanta = Make("KanaSanta", hud.transform).AddComponent<Image>();
-        info.flash = Animate(Make("Flash", hud.transform), null, Clip("FruitFlash", 0.5f), Clip("Teleport", 0.5f));
+        info.flash = Back(Animate(Make("Flash", hud.transform), null, Clip("FruitFlash", 0.5f), Clip("Teleport", 0.5f)));
         info.stunSprite = SpriteObject("Stun", hud.transform, Clip("Stun", 1f));
         info.stunSprite.gameObject.SetActive(false);
         info.specialAttack = SpriteObject("SpecialAttack", hud.transform, Clip("Special Attack", 1f));
         info.staff = Make("Staff", hud.transform).AddComponent<StaffScript>();
+        Animate(info.staff.gameObject, "Staff", Clip("Staff", 1f, (0.2f, "staffwoosh1"), (0.6f, "staffwoosh2")));
         info.staff.gameObject.SetActive(false);
         GameObject shake = Make("Shake");
         info.shake = shake.AddComponent<Screenshake>();
-        Animate(shake, null, Clip("Shake", 0.3f), Clip("SmallShake", 0.2f), Clip("BigShake", 0.5f));
+        Back(Animate(shake, null, Clip("Shake", 0.3f), Clip("SmallShake", 0.2f), Clip("BigShake", 0.5f)));
 
         info.renders = new Render[4];
         info.attackSprite = new Animator[4];
@@ -157,17 +169,25 @@ public static partial class Scenes
             render.enemySprites = Make(facing + "Enemies", renderObject.transform).transform;
             foreach (string type in EnemyTypes)
             {
-                SpriteObject(facing + " " + type, render.enemySprites).gameObject.SetActive(false);
+                Animator enemy = SpriteObject(facing + " " + type, render.enemySprites, Clip("Idle", 1f), Clip("Enemy_Shake", 0.5f),
+                    Clip("Enemy_Shake_1", 0.5f), Clip("Enemy_Shake_2", 0.5f), Clip("Furi_Transition", 1f),
+                    type == "omnibus" ? Clip("Attack", 1f, (0.3f, "Spit")) : Clip("Attack", 1f),
+                    Clip("Attack_1", 1f, (0.1f, "Staff"), (0.3f, "FuriBackspace"), (0.5f, "FuriLaugh")),
+                    Clip("Attack_2", 1f, (0.1f, "Staff"), (0.3f, "FuriBackspace"), (0.5f, "Thunder")));
+                enemy.gameObject.AddComponent<EnemyAnimationEvent>().staff = info.staff;
+                enemy.gameObject.SetActive(false);
             }
             info.renders[d] = render;
-            info.attackSprite[d] = SpriteObject(facing + "Attack", renderObject.transform, Clip("Attack", 0.5f));
+            info.attackSprite[d] = SpriteObject(facing + "Attack", renderObject.transform, Clip("Attack", 0.5f), Clip("Mini_Attack_0", 0.3f), Clip("Mini_Attack_1", 0.3f));
             info.attackSprite[d].gameObject.SetActive(false);
-            info.explosionSprite[d] = SpriteObject(facing + "Explosion", renderObject.transform, Clip("Dust", 1f));
-            info.enemyattackSprite[d] = SpriteObject(facing + "EnemyAttack", renderObject.transform);
+            info.explosionSprite[d] = SpriteObject(facing + "Explosion", renderObject.transform, Clip("Dust", 1f), Clip("Furi_Explosion", 2f, (2f, "EndGame")));
+            info.explosionSprite[d].gameObject.AddComponent<ExplosionAnimationEvent>();
+            info.enemyattackSprite[d] = SpriteObject(facing + "EnemyAttack", renderObject.transform, Clip("Enemy Attack", 0.5f, (0.2f, "Shake")));
+            info.enemyattackSprite[d].gameObject.AddComponent<EnemyAttackAnimationEvent>();
         }
 
         GameObject renderCamera = Make("RenderCamera");
-        var zooms = new List<AnimationClip> { Clip("Fall", 1f, (1f, "FinishFalling")), Clip("FrostAttack", 1f) };
+        var zooms = new List<AnimationClip> { Clip("Fall", 1f, (1f, "FinishFalling")), Clip("FrostAttack", 1f), Clip("Glitch", 0.5f, (0.5f, "FinishGlitching")) };
         foreach (string zoom in new[] { "Forward", "Left", "Right" })
         {
             zooms.Add(Clip("Zoom" + zoom, 0.25f, (0.25f, "FinishCameraZoom")));
@@ -191,6 +211,30 @@ public static partial class Scenes
 
         var input = Make("InputManager").AddComponent<InputManager>();
         input.inputText = Text("InputText", string.Empty, hud.transform);
+        input.inputText.gameObject.AddComponent<InputAnimationEvent>();
+        input.inputShake = Animate(input.inputText.gameObject, null, Clip("Shake", 0.5f, (0.5f, "FinishShake")));
+        input.hintText = Text("Hint", string.Empty, hud.transform);
+        input.bossSpacesText = Text("BossSpaces", string.Empty, hud.transform);
+        GameObject spit = Engine.Prefab(Text("SpitText", string.Empty, hud.transform).gameObject);
+        spit.AddComponent<SpawnedTextAnimationEvent>();
+        Animate(spit, "Spit", Clip("Spit", 1f, (0.8f, "Finish_Spit"), (1f, "Kill")));
+        input.spitText = spit;
+        var streak = Make("Streak", hud.transform).AddComponent<StreakAnimationEvent>();
+        streak.streakNumber = Text("StreakNumber", string.Empty, streak.transform);
+        streak.spacesNumber = Text("SpacesNumber", string.Empty, streak.transform);
+        streak.wpmNumber = Text("WPMNumber", string.Empty, streak.transform);
+        Back(Animate(streak.gameObject, null, Clip("Streak_Recover", 2f, (2f, "FinishStreak"))));
+        input.streak = streak;
+        GameObject fade = Make("Fade", hud.transform);
+        fade.AddComponent<FadeAnimationEvent>();
+        input.fade = Animate(fade, null, Clip("FadeOut", 2f, (2f, "Ending")));
+
+        var gameover = Make("Gameover", hud.transform).AddComponent<GameoverScript>();
+        gameover.gameoverView = Animate(Text("GameoverView", "Game over", hud.transform).gameObject, null, Clip("Gameover", 1f)).gameObject;
+        gameover.gameoverView.SetActive(false);
+        gameover.returnView = Animate(Make("ReturnView", hud.transform), null, Clip("Return", 1f, (1f, "ResetGameover"))).gameObject;
+        gameover.returnView.AddComponent<GameoverAnimationEvent>();
+        gameover.returnView.SetActive(false);
         var spacebar = Make("Spacebar", hud.transform).AddComponent<SpacebarScript>();
         spacebar.spacesText = Text("Spaces", string.Empty, spacebar.transform);
 

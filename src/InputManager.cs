@@ -1,3 +1,4 @@
+using System.Text;
 using UnityEngine;
 using TMPro;
 
@@ -10,15 +11,41 @@ public class InputManager : MonoBehaviour
     public int spaces;
     public SpeedrunTimer timer = new SpeedrunTimer();
     public TextMeshProUGUI inputText;
+    public TextMeshProUGUI hintText;
+    public TextMeshProUGUI bossSpacesText;
     public float fontScale = 0.05f;
+    public Animator inputShake;
+    public GameObject spitText;
+    public StreakAnimationEvent streak;
+    public Animator fade;
+    public float furiEraseInterval = 0.1f;
+    public float furiEraseTime = 2f;
 
-    public enum Mode {Exploring, Falling, Battle};
+    public enum Mode {Exploring, Falling, Battle, Won, Gameover};
     private Mode mode = Mode.Exploring;
     private double hearts = 3;
     private double maxHearts = 3;
     private int heartPieces;
     private int snowballs;
     private Pit pit;
+
+    private Battle battle;
+    private Enemy enemy;
+    private Movement.Direction battleDir;
+    private int sentenceIndex;
+    private string sentence;
+    private string typed;
+    private float sentenceStart;
+    private float sentenceTime;
+    private float battleStart;
+    private bool specialUsed;
+    private bool warned;
+    private bool dodging;
+    private bool clean;
+    private int sentenceStreak;
+    private int spacesEarned;
+    private float erasingUntil = -1;
+    private float lastErase;
 
     /// <summary>
     /// The speedrun clock.
@@ -41,6 +68,14 @@ public class InputManager : MonoBehaviour
         UpdateSpaces();
     }
 
+    // Update is called once per frame
+    void Update()
+    {
+        if (mode == Mode.Battle) {
+            BattleUpdate();
+        }
+    }
+
     public int GetSpaces() { return spaces; }
     public double GetHearts() { return hearts; }
     public double GetMaxHearts() { return maxHearts; }
@@ -60,8 +95,13 @@ public class InputManager : MonoBehaviour
         return mode == Mode.Exploring;
     }
 
+    /// <summary>
+    /// The spaces held, and beside them how many this part's boss still needs.
+    /// </summary>
     public void UpdateSpaces() {
         SpacebarScript.instance.ShowSpaces(spaces);
+        int needed = GameInformation.instance.GetBossSpaces();
+        bossSpacesText.text = needed >= 0 ? "/" + needed : string.Empty;
     }
 
     /// <summary>
@@ -81,10 +121,6 @@ public class InputManager : MonoBehaviour
         RenderCameraController.instance.GetComponent<Animator>().Play("Fall", -1, 0);
     }
 
-    public void BeginBattle(Battle battle) {
-        mode = Mode.Battle;
-    }
-
     public void FinishFalling() {
         GameInformation.instance.DownFloor();
         Movement.instance.SetCoords(pit.GetTargetY(), pit.GetTargetX());
@@ -92,12 +128,348 @@ public class InputManager : MonoBehaviour
         mode = Mode.Exploring;
     }
 
-    public void Spit() { }
-    public void FinishSpit(string text) { }
-    public void FuriBackspace() { }
-    public void FinishEatingWord() { }
-    public void FinishScramble() { }
+    //----------Battle
+
+    public void BeginBattle(Battle battle) {
+        GameInformation info = GameInformation.instance;
+        this.battle = battle;
+        enemy = info.GetEnemy(battle.ID);
+        battleDir = Movement.instance.dir;
+        mode = Mode.Battle;
+        battleStart = Time.time;
+        sentenceIndex = 0;
+        spacesEarned = 0;
+        info.displayEnemy(battle, battleDir, true);
+        if (enemy.furi) {
+            info.first_finalBattleMusic();
+        } else if (battle.isBoss() && battle.floor == info.GetCurrentMap().GetBossFloor()) {
+            info.bossMusic();
+        } else if (battle.isBoss()) {
+            info.secretbossMusic();
+        } else {
+            info.normalBattleMusic();
+        }
+        if (enemy.freezes) {
+            info.ToggleFrost();
+        }
+        info.SetKana("Battle", true);
+        hintText.text = info.GetEnemyName(battle.ID) + ": " + battle.GetHint();
+        StartSentence();
+    }
+
+    /// <summary>
+    /// A {WPM} sentence shows the words typed before it (as Battle counts them) over the minutes
+    /// since the battle began, and that speed sets the difficulty.
+    /// </summary>
+    void StartSentence() {
+        sentence = battle.GetSentences()[sentenceIndex];
+        if (sentence.Contains("{WPM}")) {
+            int wpm = Mathf.RoundToInt(battle.GetAmountofWordsBeforeWPMCheck() / ((Time.time - battleStart) / 60f));
+            sentence = sentence.Replace("{WPM}", string.Empty + wpm);
+            GameInformation.instance.SetDifficulty(wpm);
+        }
+        inputText.fontStyle = battle.GetSentenceItalics()[sentenceIndex] ? FontStyles.Italic : FontStyles.Normal;
+        RestartSentence();
+    }
+
+    void RestartSentence() {
+        typed = string.Empty;
+        sentenceStart = Time.time;
+        sentenceTime = battle.GetSentenceTimerModded(sentenceIndex);
+        specialUsed = false;
+        warned = false;
+        dodging = false;
+        clean = true;
+        ShowSentence();
+    }
+
+    int Matched() {
+        int n = 0;
+        while (n < typed.Length && n < sentence.Length && typed[n] == sentence[n]) {
+            n++;
+        }
+        return n;
+    }
+
+    void ShowSentence() {
+        // Typed letters are green, letters that do not belong red, the rest as it is.
+        int matched = Matched();
+        string shown = sentence.Substring(matched);
+        if (typed.Length > matched) {
+            shown = "<color=red>" + typed.Substring(matched) + "</color>" + shown;
+        }
+        if (matched > 0) {
+            shown = "<color=green>" + sentence.Substring(0, matched) + "</color>" + shown;
+        }
+        inputText.text = shown;
+    }
+
+    void BattleUpdate() {
+        GameInformation info = GameInformation.instance;
+        float elapsed = Time.time - sentenceStart;
+        // An enemy with a special uses it once a sentence, when half the sentence's time is gone.
+        if (!specialUsed && elapsed >= sentenceTime / 2) {
+            specialUsed = true;
+            Special();
+        }
+        // The last second is warned; Down Arrow then dodges the attack at the end of the time.
+        if (!warned && elapsed >= sentenceTime - 1) {
+            warned = true;
+            info.dodgenow();
+        }
+        if (warned && !dodging && Input.GetButtonDown("Down Arrow")) {
+            dodging = true;
+            info.immediateDodge();
+            info.whoosh();
+        }
+        if (erasingUntil >= 0) {
+            Erase();
+        }
+        if (elapsed >= sentenceTime) {
+            EnemyAttack();
+            return;
+        }
+        if (info.IsKana("Stun")) {
+            return;
+        }
+        foreach (char c in Input.inputString) {
+            if (mode != Mode.Battle) {
+                return;
+            }
+            TypeCharacter(c);
+        }
+    }
+
+    void TypeCharacter(char c) {
+        GameInformation info = GameInformation.instance;
+        if (c == '\b') {
+            if (typed.Length > 0) {
+                typed = typed.Substring(0, typed.Length - 1);
+                info.smallbackspace();
+                ShowSentence();
+            }
+            return;
+        }
+        if (c == '\n' || c == '\r') {
+            return;
+        }
+        if (Matched() < typed.Length || typed.Length >= sentence.Length || sentence[typed.Length] != c) {
+            info.mistake();
+            clean = false;
+            sentenceStreak = 0;
+            return;
+        }
+        if (c == ' ') {
+            // Spaces are earned in a battle and spent in a boss battle.
+            if (battle.isBoss() && spaces == 0) {
+                info.error();
+                return;
+            }
+            spaces += battle.isBoss() ? -1 : 1;
+            spacesEarned += battle.isBoss() ? 0 : 1;
+            info.space();
+            UpdateSpaces();
+            FinishWord();
+        }
+        typed += c;
+        ShowSentence();
+        if (typed.Length == sentence.Length) {
+            FinishSentence();
+        }
+    }
+
+    void FinishWord() {
+        int start = typed.LastIndexOf(' ') + 1;
+        GameInformation.instance.mini_attack(battleDir);
+        if (typed.Substring(start).Contains("'")) {
+            GameInformation.instance.AddContraction();
+        }
+    }
+
+    void FinishSentence() {
+        GameInformation info = GameInformation.instance;
+        if (sentence.Substring(sentence.LastIndexOf(' ') + 1).Contains("'")) {
+            info.AddContraction();
+        }
+        if (clean) {
+            sentenceStreak++;
+        }
+        StopErasing();
+        info.enemy_shake(battle, battleDir);
+        Invoke("StopShake", 0.5f);
+        sentenceIndex++;
+        if (sentenceIndex >= battle.GetSentences().Count) {
+            info.special_attack(battleDir);
+            inputText.text = string.Empty;
+            mode = Mode.Won;
+            Invoke("WinBattle", 1f);
+            return;
+        }
+        info.attack(battleDir);
+        info.PlayKana("Attack");
+        if (enemy.furi && enemy.GetPhase() > 0) {
+            info.SwapTileset(Random.Range(0, 10));
+        }
+        if (enemy.furi && enemy.GetPhase() == 0 && sentenceIndex >= battle.GetSentences().Count / 2) {
+            info.FuriPhase2(battle, battleDir);
+        }
+        StartSentence();
+    }
+
+    void StopShake() {
+        GameInformation.instance.enemy_stop_shake(battle, battleDir);
+    }
+
+    void Special() {
+        GameInformation info = GameInformation.instance;
+        if (enemy.inhales) {
+            info.inhale();
+            inputShake.Play("Shake", -1, 0);
+        } else if (enemy.freezes) {
+            info.frost();
+            info.stun();
+        } else if (enemy.spits || enemy.glitches || enemy.furi) {
+            info.renders[(int)battleDir].EnemyAttack(battle.ID);
+        }
+    }
+
+    /// <summary>
+    /// The time ran out: the enemy attacks, and hits unless the player dodged.
+    /// </summary>
+    void EnemyAttack() {
+        GameInformation info = GameInformation.instance;
+        info.enemy_attack(battle, battleDir, dodging);
+        StopErasing();
+        if (!dodging) {
+            hearts -= battle.atk;
+            sentenceStreak = 0;
+        }
+        info.checkLowHP(spaces, true);
+        if (hearts <= 0) {
+            mode = Mode.Gameover;
+            GameoverScript.instance.Gameover();
+            return;
+        }
+        RestartSentence();
+    }
+
+    void WinBattle() {
+        GameInformation info = GameInformation.instance;
+        battle.SetFinished(true);
+        if (enemy.furi) {
+            info.furi_explode(battleDir);
+        } else {
+            info.explode(battleDir);
+        }
+        info.displayEnemy(battle, battleDir, false);
+        if (enemy.freezes) {
+            info.ToggleFrost();
+        }
+        info.SetKana("Battle", false);
+        hintText.text = string.Empty;
+        info.SetBattleAchievements();
+        info.SetMaxStreak(sentenceStreak);
+        if (battle.EID == -1) {
+            info.FinishEncounter(info.GetBattles().IndexOf(battle));
+        }
+        info.checkLowHP(spaces, false);
+        if (enemy.furi) {
+            return;
+        }
+        info.normalMusic();
+        int wpm = Mathf.RoundToInt(battle.GetAmountofWords() / ((Time.time - battleStart) / 60f));
+        streak.Recover(sentenceStreak, spacesEarned, wpm);
+    }
+
+    public void FinishStreakAnimation() {
+        if (mode == Mode.Won) {
+            mode = Mode.Exploring;
+            Movement.instance.ReRender();
+        }
+    }
+
+    //----------Specials
+
+    public void FinishEatingWord() {
+        if (mode != Mode.Battle) {
+            return;
+        }
+        string kept = typed.TrimEnd(' ');
+        typed = kept.Substring(0, kept.LastIndexOf(' ') + 1);
+        ShowSentence();
+    }
+
+    public void Spit() {
+        GameObject text = Instantiate(spitText, inputText.transform.parent);
+        text.GetComponent<TextMeshProUGUI>().text = "ptoo";
+    }
+
+    public void FinishSpit(string text) {
+        if (mode == Mode.Battle) {
+            typed += text;
+            ShowSentence();
+        }
+    }
+
+    /// <summary>
+    /// The letters still to type are shuffled among themselves; spaces stay where they are.
+    /// </summary>
+    public void FinishScramble() {
+        if (mode != Mode.Battle) {
+            return;
+        }
+        int matched = Matched();
+        StringBuilder rest = new StringBuilder(sentence.Substring(matched));
+        for (int i = rest.Length - 1; i > 0; i--) {
+            int j = Random.Range(0, i + 1);
+            if (rest[i] != ' ' && rest[j] != ' ') {
+                char c = rest[i];
+                rest[i] = rest[j];
+                rest[j] = c;
+            }
+        }
+        sentence = sentence.Substring(0, matched) + rest;
+        ShowSentence();
+    }
+
+    /// <summary>
+    /// Furi erases the typed input a letter at a time for a while; the sound pauses while there is
+    /// nothing to erase.
+    /// </summary>
+    public void FuriBackspace() {
+        GameInformation.instance.furibackspace();
+        GameInformation.instance.startbackspace();
+        erasingUntil = Time.time + furiEraseTime;
+        lastErase = Time.time;
+    }
+
+    void Erase() {
+        GameInformation info = GameInformation.instance;
+        if (Time.time >= erasingUntil) {
+            StopErasing();
+        } else if (Time.time - lastErase >= furiEraseInterval) {
+            lastErase = Time.time;
+            if (typed.Length > 0) {
+                info.startbackspace();
+                typed = typed.Substring(0, typed.Length - 1);
+                ShowSentence();
+            } else {
+                info.pausebackspace();
+            }
+        }
+    }
+
+    void StopErasing() {
+        if (erasingUntil >= 0) {
+            erasingUntil = -1;
+            GameInformation.instance.endbackspace();
+            GameInformation.instance.StaffDeactivate();
+        }
+    }
+
+    public void FadeOut() {
+        fade.Play("FadeOut", -1, 0);
+    }
+
     public void ActuallyBeginCutscene() { }
-    public void FinishStreakAnimation() { }
-    public void FadeOut() { }
 }

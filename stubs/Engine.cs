@@ -86,7 +86,7 @@ public static class Engine
         foreach (var call in invokes.Where(i => i.due <= Time.time + 1e-4f).ToList())
         {
             invokes.Remove(call);
-            if (call.target != null) FindMethod(call.target.GetType(), call.method)?.Invoke(call.target, null);
+            if (call.target != null) call.target.Send(call.method);
         }
         foreach (GameObject go in objects.ToList())
         {

@@ -35,6 +35,8 @@ namespace UnityEngine
         /// <summary>The controller: state names, each with its clip or null.</summary>
         public Dictionary<string, AnimationClip> states = new Dictionary<string, AnimationClip>();
         public string defaultState;
+        /// <summary>A state whose clip has ended goes on to the state named here.</summary>
+        public Dictionary<string, string> transitions = new Dictionary<string, string>();
         Dictionary<string, bool> bools = new Dictionary<string, bool>();
         string current;
         float time;
@@ -77,6 +79,7 @@ namespace UnityEngine
                 if (current != state || destroyed || !enabled || !gameObject.activeInHierarchy) return;
             }
             reached = System.Math.Max(reached, time);
+            if (time >= clip.length && transitions.TryGetValue(state, out string next)) Play(next, 0, 0);
         }
 
         internal bool HasEventsAhead()
