@@ -37,7 +37,7 @@ public static class Player
 
     public static void Apply(string line)
     {
-        line = line.Trim();
+        line = line.TrimStart().TrimEnd('\r', '\n');
         if (line.Length == 0 || line.StartsWith("#")) return;
         int space = line.IndexOf(' ');
         string command = space < 0 ? line : line.Substring(0, space);

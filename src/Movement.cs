@@ -108,15 +108,6 @@ public class Movement : MonoBehaviour
         info.GetMap().EnableEffects();
         info.normalMusic();
         info.SetViewableTiles(info.GetCurrentFloor(), viewable);
-        while (minimapViewed.Count < info.GetFloorAmount()) {
-            minimapViewed.Add(new List<List<bool>>());
-        }
-        List<List<bool>> viewed = minimapViewed[info.GetCurrentFloor()];
-        if (viewed.Count == 0) {
-            for (int y = 0; y < map.map.height; y++) {
-                viewed.Add(new List<bool>(new bool[map.map.width]));
-            }
-        }
         View();
         renders[(int)dir].MovementStuff();
         ReRender();
@@ -305,6 +296,14 @@ public class Movement : MonoBehaviour
     void View() {
         GameInformation info = GameInformation.instance;
         int floor = info.GetCurrentFloor();
+        while (minimapViewed.Count < info.GetFloorAmount()) {
+            minimapViewed.Add(new List<List<bool>>());
+        }
+        if (minimapViewed[floor].Count == 0) {
+            for (int y = 0; y < blocks.GetLength(1); y++) {
+                minimapViewed[floor].Add(new List<bool>(new bool[blocks.GetLength(0)]));
+            }
+        }
         int before = GetViewedTileCount(floor);
         int[,] around = {{0, 0}, {1, 0}, {-1, 0}, {0, 1}, {0, -1}};
         for (int i = 0; i < 5; i++) {

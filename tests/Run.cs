@@ -2,6 +2,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Reflection;
 using Xunit;
 
@@ -63,6 +65,37 @@ public class Run
         CrossSceneInformation.winter = winter;
         return run.Then("scene Game", "wait 1");
     }
+
+    /// <summary>
+    /// The Game scene loaded from a save at that place, with those battles won, as the Title's
+    /// continue entry starts it.
+    /// </summary>
+    public static Run Saved(bool winter, int floor, int x, int y, int spaces, params int[] won)
+    {
+        var run = new Run().Play();
+        int floors = winter ? 6 : 11;
+        var battles = new bool[won.Length == 0 ? 1 : won.Max() + 1];
+        foreach (int id in won) battles[id] = true;
+        var data = new SaveData(x, y, floor, spaces, 0, 0, 3, 3, 0, 0, 0f, GameInformation.Difficulty.Normal,
+            battles, new bool[1], new bool[1], new bool[1], new bool[1], new bool[1], new bool[1], new bool[1], new bool[floors],
+            new int[floors], new List<List<List<bool>>>(), Movement.Direction.East);
+        Directory.CreateDirectory(GameInformation.GetFolderPath());
+        using (FileStream fs = File.Create(GameInformation.GetDataPath(winter)))
+        {
+            new BinaryFormatter().Serialize(fs, data);
+        }
+        CrossSceneInformation.winter = winter;
+        CrossSceneInformation.SetLoad(true);
+        return run.Then("scene Game", "wait 1");
+    }
+
+    /// <summary>Types the sentence the battle shows now.</summary>
+    public Run TypeShown()
+    {
+        return Then("type " + Shown);
+    }
+
+    public static string Shown => Engine.Find("InputText").GetComponent<TMPro.TextMeshProUGUI>().text;
 
     public string Text => Trace.ToString();
 }
