@@ -225,6 +225,9 @@ public static partial class Scenes
         streak.wpmNumber = Text("WPMNumber", string.Empty, streak.transform);
         Back(Animate(streak.gameObject, null, Clip("Streak_Recover", 2f, (2f, "FinishStreak"))));
         input.streak = streak;
+        GameObject rig = Make("RigCamera");
+        rig.AddComponent<RigCamAnimationEvent>();
+        input.rigCamera = Animate(rig, null, Clip("Pan", 1f, (1f, "FinishPan")));
         GameObject fade = Make("Fade", hud.transform);
         fade.AddComponent<FadeAnimationEvent>();
         input.fade = Animate(fade, null, Clip("FadeOut", 2f, (2f, "Ending")));

@@ -18,10 +18,11 @@ public class InputManager : MonoBehaviour
     public GameObject spitText;
     public StreakAnimationEvent streak;
     public Animator fade;
+    public Animator rigCamera;
     public float furiEraseInterval = 0.1f;
     public float furiEraseTime = 2f;
 
-    public enum Mode {Exploring, Falling, Battle, Won, Gameover};
+    public enum Mode {Exploring, Falling, Battle, Won, Gameover, Sign, Talk, Lock, Opening, Cutscene};
     private Mode mode = Mode.Exploring;
     private double hearts = 3;
     private double maxHearts = 3;
@@ -46,6 +47,12 @@ public class InputManager : MonoBehaviour
     private int spacesEarned;
     private float erasingUntil = -1;
     private float lastErase;
+
+    private Sign sign;
+    private NPC npc;
+    private LockedDoor door;
+    private Cutscene cutscene;
+    private int line;
 
     /// <summary>
     /// The speedrun clock.
@@ -73,6 +80,14 @@ public class InputManager : MonoBehaviour
     {
         if (mode == Mode.Battle) {
             BattleUpdate();
+        } else if (mode == Mode.Sign) {
+            foreach (char c in Input.inputString) {
+                TypeCharacter(c);
+            }
+        } else if (mode == Mode.Lock) {
+            LockUpdate();
+        } else if ((mode == Mode.Talk || (mode == Mode.Cutscene && line >= 0)) && Input.inputString.Contains("\n")) {
+            NextLine();
         }
     }
 
@@ -259,7 +274,9 @@ public class InputManager : MonoBehaviour
             sentenceStreak = 0;
             return;
         }
-        if (c == ' ') {
+        if (c == ' ' && mode == Mode.Sign) {
+            info.space();
+        } else if (c == ' ') {
             // Spaces are earned in a battle and spent in a boss battle.
             if (battle.isBoss() && spaces == 0) {
                 info.error();
@@ -273,7 +290,9 @@ public class InputManager : MonoBehaviour
         }
         typed += c;
         ShowSentence();
-        if (typed.Length == sentence.Length) {
+        if (typed.Length == sentence.Length && mode == Mode.Sign) {
+            FinishSign();
+        } else if (typed.Length == sentence.Length) {
             FinishSentence();
         }
     }
@@ -471,5 +490,138 @@ public class InputManager : MonoBehaviour
         fade.Play("FadeOut", -1, 0);
     }
 
-    public void ActuallyBeginCutscene() { }
+    //----------Signs, people, locks and cutscenes
+
+    /// <summary>
+    /// A sign is read by typing its sentence, as in a battle but with no timer.
+    /// </summary>
+    public void BeginSign(Sign sign) {
+        this.sign = sign;
+        mode = Mode.Sign;
+        sentence = sign.GetSentence();
+        typed = string.Empty;
+        inputText.fontStyle = FontStyles.Normal;
+        ShowSentence();
+    }
+
+    void FinishSign() {
+        sign.SetFinished(true);
+        GameInformation.instance.SetEnvironmentAchievements();
+        inputText.text = string.Empty;
+        mode = Mode.Exploring;
+        Movement.instance.ReRender();
+    }
+
+    public void BeginNPC(NPC npc) {
+        this.npc = npc;
+        mode = Mode.Talk;
+        GameInformation.instance.NPCSFX(npc.GetIndex(), true);
+        if (npc.GetIndex() == 1 || npc.GetIndex() == 21) {
+            GameInformation.instance.mapMakerMusic();
+        }
+        line = 0;
+        inputText.text = npc.GetText()[line];
+    }
+
+    /// <summary>
+    /// Enter shows the next line; after the last the person or the cutscene ends.
+    /// </summary>
+    void NextLine() {
+        GameInformation info = GameInformation.instance;
+        line++;
+        if (mode == Mode.Talk && line < npc.GetText().Count) {
+            inputText.text = npc.GetText()[line];
+        } else if (mode == Mode.Talk) {
+            info.NPCSFX(npc.GetIndex(), false);
+            npc.SetFinished(true);
+            info.SetNPCAchievements();
+            info.normalMusic();
+            EndDialogue();
+        } else if (line < cutscene.GetText().Count) {
+            inputText.text = cutscene.GetText()[line];
+            info.asteriskNoise();
+        } else {
+            cutscene.SetFinished(true);
+            info.displayCutscene(cutscene, Movement.instance.dir, false);
+            if (cutscene.hasMusic()) {
+                info.normalMusic();
+            }
+            EndDialogue();
+            if (cutscene.shouldSave()) {
+                info.SerializeData(true, CrossSceneInformation.winter);
+            }
+        }
+    }
+
+    void EndDialogue() {
+        inputText.text = string.Empty;
+        mode = Mode.Exploring;
+        Movement.instance.ReRender();
+    }
+
+    public void BeginLock(LockedDoor door) {
+        this.door = door;
+        mode = Mode.Lock;
+        typed = string.Empty;
+        hintText.text = "Password?";
+        inputText.text = string.Empty;
+    }
+
+    /// <summary>
+    /// The password is typed freely and checked on Enter: right, the door's clip opens it; wrong,
+    /// it stays locked.
+    /// </summary>
+    void LockUpdate() {
+        GameInformation info = GameInformation.instance;
+        foreach (char c in Input.inputString) {
+            if (c == '\b' && typed.Length > 0) {
+                typed = typed.Substring(0, typed.Length - 1);
+                info.smallbackspace();
+            } else if (c == '\n' || c == '\r') {
+                hintText.text = string.Empty;
+                inputText.text = string.Empty;
+                if (typed == door.GetPassword()) {
+                    mode = Mode.Opening;
+                    info.key();
+                    Movement.instance.doorAnimator.Play(info.GetLockedDoorAnim(), -1, 0);
+                } else {
+                    info.error();
+                    mode = Mode.Exploring;
+                }
+                return;
+            } else if (c != '\b') {
+                typed += c;
+            }
+            inputText.text = typed;
+        }
+    }
+
+    public void OpenLock() {
+        door.Unlock();
+        GameInformation.instance.SetEnvironmentAchievements();
+        mode = Mode.Exploring;
+        Movement.instance.ReRender();
+    }
+
+    /// <summary>
+    /// The rig camera pans first; its clip's FinishPan starts the lines.
+    /// </summary>
+    public void BeginCutscene(Cutscene cutscene) {
+        this.cutscene = cutscene;
+        mode = Mode.Cutscene;
+        line = -1;
+        GameInformation.instance.pan();
+        rigCamera.Play("Pan", -1, 0);
+    }
+
+    public void ActuallyBeginCutscene() {
+        GameInformation info = GameInformation.instance;
+        info.displayCutscene(cutscene, Movement.instance.dir, true);
+        if (cutscene.hasMusic()) {
+            info.asteriskMusic();
+        }
+        line = 0;
+        inputText.text = cutscene.GetText()[line];
+        info.asteriskNoise();
+    }
 }

@@ -230,6 +230,12 @@ public class Movement : MonoBehaviour
                 info.door();
             }
             doorAnimator.Play(info.GetDoorAnim(), -1, 0);
+        } else if (front == BlockType.Sign) {
+            InputManager.instance.BeginSign(info.signAt(y, x));
+        } else if (front == BlockType.NPC) {
+            InputManager.instance.BeginNPC(info.NPCAt(y, x));
+        } else if (front == BlockType.LockedDoor) {
+            InputManager.instance.BeginLock(info.lockAt(y, x));
         } else if (front == BlockType.ToggleOn || front == BlockType.ToggleOff) {
             moving = true;
             currentSwitch = info.toggleAt(y, x);
@@ -325,12 +331,15 @@ public class Movement : MonoBehaviour
         GameInformation info = GameInformation.instance;
         InputManager im = InputManager.instance;
         Battle battle = info.encounterAt(cameraY, cameraX);
+        Cutscene cutscene = info.cutsceneAt(cameraY, cameraX);
         Pit pit = info.pitAt(cameraY, cameraX);
         Stair stair = info.stairAt(cameraY, cameraX);
         HeartContainer heart = info.heartAt(cameraY, cameraX);
         Snowball snowball = info.snowballAt(cameraY, cameraX);
         if (battle != null && !battle.isFinished()) {
             im.BeginBattle(battle);
+        } else if (cutscene != null && !cutscene.isFinished()) {
+            im.BeginCutscene(cutscene);
         } else if (pit != null) {
             im.Fall(pit);
         } else if (stair != null) {
@@ -440,8 +449,7 @@ public class Movement : MonoBehaviour
     }
 
     public void FinishLockedDoorAnim() {
-        moving = false;
-        ReRender();
+        InputManager.instance.OpenLock();
     }
 
     public void FinishSwitch() {
