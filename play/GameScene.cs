@@ -214,6 +214,7 @@ public static partial class Scenes
         input.inputText.gameObject.AddComponent<InputAnimationEvent>();
         input.inputShake = Animate(input.inputText.gameObject, null, Clip("Shake", 0.5f, (0.5f, "FinishShake")));
         input.hintText = Text("Hint", string.Empty, hud.transform);
+        input.timerText = Text("Timer", string.Empty, hud.transform);
         input.bossSpacesText = Text("BossSpaces", string.Empty, hud.transform);
         GameObject spit = Engine.Prefab(Text("SpitText", string.Empty, hud.transform).gameObject);
         spit.AddComponent<SpawnedTextAnimationEvent>();

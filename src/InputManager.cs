@@ -54,12 +54,30 @@ public class InputManager : MonoBehaviour
     private Cutscene cutscene;
     private int line;
 
+    public TextMeshProUGUI timerText;
+
     /// <summary>
-    /// The speedrun clock.
+    /// The speedrun clock: time since the new game began, frozen once stopped.
     /// </summary>
     public class SpeedrunTimer
     {
-        public void Stop() { }
+        private float stoppedAt = -1;
+
+        public bool IsRunning() {
+            return CrossSceneInformation.GetSpeedrun() && CrossSceneInformation.start_time >= 0;
+        }
+
+        public float Elapsed() {
+            return (stoppedAt >= 0 ? stoppedAt : Time.time) - CrossSceneInformation.start_time;
+        }
+
+        public void Stop() {
+            if (IsRunning() && stoppedAt < 0) {
+                stoppedAt = Time.time;
+                int hundredths = Mathf.RoundToInt(Elapsed() * 100);
+                CrossSceneInformation.speedtime = (hundredths / 6000) + ":" + (hundredths / 100 % 60).ToString("00") + "." + (hundredths % 100).ToString("00");
+            }
+        }
     }
 
     void Awake()
@@ -72,12 +90,23 @@ public class InputManager : MonoBehaviour
 
     void Start()
     {
+        // A new game starts the speedrun clock; a game loaded from a save has none, while a
+        // return after a death keeps it going.
+        if (!CrossSceneInformation.isLoading && !CrossSceneInformation.isLoadingFromDeath) {
+            CrossSceneInformation.start_time = Time.time;
+        } else if (CrossSceneInformation.isLoading) {
+            CrossSceneInformation.start_time = -1;
+        }
         UpdateSpaces();
     }
 
     // Update is called once per frame
     void Update()
     {
+        if (timer.IsRunning()) {
+            int seconds = (int)timer.Elapsed();
+            timerText.text = (seconds / 60) + ":" + (seconds % 60).ToString("00");
+        }
         if (mode == Mode.Battle) {
             BattleUpdate();
         } else if (mode == Mode.Sign) {
@@ -487,6 +516,7 @@ public class InputManager : MonoBehaviour
     }
 
     public void FadeOut() {
+        timer.Stop();
         fade.Play("FadeOut", -1, 0);
     }
 
