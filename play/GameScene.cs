@@ -65,6 +65,98 @@ public static partial class Scenes
         return holders;
     }
 
+    static ProgressBar Bar(string name, Transform parent)
+    {
+        var bar = Make(name, parent).AddComponent<ProgressBar>();
+        bar.gameObject.AddComponent<RectTransform>();
+        bar.percentText = Text(name + "Percent", string.Empty, bar.transform);
+        return bar;
+    }
+
+    static TextTab Tab(string word, TextTab.TabType type, Transform parent)
+    {
+        KeyboardSelection entry = Entry(word + "Tab", word, parent);
+        entry.gameObject.AddComponent<Image>();
+        var tab = entry.gameObject.AddComponent<TextTab>();
+        tab.type = type;
+        tab.tabText = entry.GetComponent<TextMeshProUGUI>();
+        tab.selectedSprite = new Sprite { name = "tab selected" };
+        tab.unselectedSprite = new Sprite { name = "tab" };
+        return tab;
+    }
+
+    /// <summary>
+    /// The tower menu: the floor list, the NPC, INFO and QUIT tabs with their panels, and the
+    /// keyboard controller that types the tabs.
+    /// </summary>
+    static TowerIndicatorSpawner TowerMenu(Transform hud)
+    {
+        GameObject menu = Make("TowerMenu", hud);
+        var tower = Make("Floors", menu.transform).AddComponent<TowerIndicatorSpawner>();
+        GameObject indicator = Engine.Prefab(Make("Indicator", menu.transform));
+        Text("Label", string.Empty, indicator.transform);
+        Bar("MapProgress", indicator.transform);
+        Bar("MonsterProgress", indicator.transform);
+        tower.indicatorPrefab = indicator;
+        GameObject person = Engine.Prefab(Text("Person", string.Empty, menu.transform).gameObject);
+        tower.npcPrefab = person.AddComponent<SelectableNPC>();
+        tower.npcList = Make("People", menu.transform).transform;
+
+        TextTab npcTab = Tab("NPC", TextTab.TabType.NPC, menu.transform);
+        TextTab infoTab = Tab("INFO", TextTab.TabType.INFO, menu.transform);
+        TextTab quitTab = Tab("QUIT", TextTab.TabType.QUIT, menu.transform);
+        npcTab.selected = true;
+        npcTab.otherTab = infoTab;
+        infoTab.otherTab = npcTab;
+        GameObject npcMenu = Make("NPCMenu", menu.transform);
+        GameObject infoMenu = Make("InfoMenu", menu.transform);
+        infoMenu.SetActive(false);
+        var pages = Make("Pages", npcMenu.transform).AddComponent<PageIndicator>();
+        pages.pageBubble = Engine.Prefab(Make("Bubble", npcMenu.transform));
+        pages.pageBubble.AddComponent<RectTransform>();
+        pages.pageBubble.AddComponent<Image>();
+        pages.selectedSprite = new Sprite { name = "bubble selected" };
+        pages.unselectedSprite = new Sprite { name = "bubble" };
+        foreach (bool right in new[] { false, true })
+        {
+            var arrow = Make(right ? "RightArrow" : "LeftArrow", npcMenu.transform).AddComponent<PageArrow>();
+            arrow.gameObject.AddComponent<Image>();
+            arrow.right = right;
+            arrow.tower = tower;
+        }
+        GameObject quit = Make("QuitMenu", menu.transform);
+        var quitMenu = quit.AddComponent<QuitMenu>();
+        quitMenu.QuitTab = quitTab;
+        quitMenu.todisable = new List<KeyboardSelection> { npcTab.GetComponent<KeyboardSelection>(), infoTab.GetComponent<KeyboardSelection>(), quitTab.GetComponent<KeyboardSelection>() };
+        var selections = new List<KeyboardSelection>(quitMenu.todisable);
+        foreach (bool confirm in new[] { true, false })
+        {
+            KeyboardSelection entry = Entry(confirm ? "Yes" : "No", confirm ? "Yes" : "No", quit.transform);
+            var option = entry.gameObject.AddComponent<QuitOption>();
+            option.menu = quitMenu;
+            option.confirm = confirm;
+            selections.Add(entry);
+        }
+        quit.SetActive(false);
+        foreach (TextTab tab in new[] { npcTab, infoTab, quitTab })
+        {
+            tab.textBox = Text(tab.type + "Text", string.Empty, tab.type == TextTab.TabType.INFO ? infoMenu.transform : npcMenu.transform);
+            tab.perfectBox = Text(tab.type + "Fit", string.Empty, menu.transform);
+            tab.pageIndicator = pages;
+            tab.tower = tower;
+            tab.NPCMenu = npcMenu;
+            tab.InfoMenu = infoMenu;
+            tab.QuitMenu = quit;
+        }
+        tower.npcTab = npcTab;
+        tower.infoTab = infoTab;
+        var keys = Make("MenuKeyboard", menu.transform).AddComponent<KeyboardController>();
+        keys.mainSelections = selections;
+        keys.optionSelections = new List<KeyboardSelection>();
+        menu.SetActive(false);
+        return tower;
+    }
+
     static void Game()
     {
         GameObject infoObject = Make("GameInformation");
@@ -247,6 +339,8 @@ public static partial class Scenes
         Animate(musicPrefab, null, Clip("FadeIn", 1f, (0f, "StartFadingIn"), (1f, "FinishFadingIn")), Clip("FadeOut", 1f, (1f, "Kill")));
         var musicManager = Make("MusicManager").AddComponent<MusicManager>();
         musicManager.musicprefab = musicPrefab.AddComponent<Music>();
+
+        input.tower = TowerMenu(hud.transform);
 
         Make("SteamScript").AddComponent<SteamScript>();
         Make("CameraResolution").AddComponent<CameraResolution>();

@@ -1,6 +1,6 @@
 // Applies the start's commands to the stand-in engine:
 //   type TEXT     one character a frame through Input.inputString (\n Enter, \b Backspace)
-//   key NAME      a button for one frame: Up Arrow, Down Arrow, Left Arrow, Right Arrow
+//   key NAME      a button for one frame: Up Arrow, Down Arrow, Left Arrow, Right Arrow, Menu
 //   click NAME    the pointer handlers (enter, click, exit) of the named GameObject, then a frame
 //   wait SECONDS  frames for that long
 //   look          each active sprite holder of the Render the player faces, with its sprite

@@ -19,10 +19,11 @@ public class InputManager : MonoBehaviour
     public StreakAnimationEvent streak;
     public Animator fade;
     public Animator rigCamera;
+    public TowerIndicatorSpawner tower;
     public float furiEraseInterval = 0.1f;
     public float furiEraseTime = 2f;
 
-    public enum Mode {Exploring, Falling, Battle, Won, Gameover, Sign, Talk, Lock, Opening, Cutscene};
+    public enum Mode {Exploring, Falling, Battle, Won, Gameover, Sign, Talk, Lock, Opening, Cutscene, Menu};
     private Mode mode = Mode.Exploring;
     private double hearts = 3;
     private double maxHearts = 3;
@@ -107,7 +108,9 @@ public class InputManager : MonoBehaviour
             int seconds = (int)timer.Elapsed();
             timerText.text = (seconds / 60) + ":" + (seconds % 60).ToString("00");
         }
-        if (mode == Mode.Battle) {
+        if ((mode == Mode.Exploring || mode == Mode.Menu) && Input.GetButtonDown("Menu")) {
+            ToggleMenu();
+        } else if (mode == Mode.Battle) {
             BattleUpdate();
         } else if (mode == Mode.Sign) {
             foreach (char c in Input.inputString) {
@@ -518,6 +521,23 @@ public class InputManager : MonoBehaviour
     public void FadeOut() {
         timer.Stop();
         fade.Play("FadeOut", -1, 0);
+    }
+
+    /// <summary>
+    /// The Menu button opens the tower menu (the floor list's parent) while exploring and closes
+    /// it again.
+    /// </summary>
+    void ToggleMenu() {
+        bool open = mode == Mode.Exploring;
+        tower.transform.parent.gameObject.SetActive(open);
+        if (open) {
+            mode = Mode.Menu;
+            GameInformation.instance.menuopen();
+            tower.Open();
+        } else {
+            mode = Mode.Exploring;
+            GameInformation.instance.menuclose();
+        }
     }
 
     //----------Signs, people, locks and cutscenes

@@ -20,11 +20,11 @@ public class KeyboardSelection : MonoBehaviour
     }
 
     /// <summary>
-    /// A letter that is not the next one of the word changes nothing. Returns true when the word
-    /// is complete.
+    /// A letter that is not the next one of the word, or one for a hidden entry, changes nothing.
+    /// Returns true when the word is complete.
     /// </summary>
     public bool Type(char c) {
-        if (!typable || typed >= word.Length || char.ToLower(word[typed]) != char.ToLower(c)) {
+        if (!typable || !gameObject.activeInHierarchy || typed >= word.Length || char.ToLower(word[typed]) != char.ToLower(c)) {
             return false;
         }
         typed++;

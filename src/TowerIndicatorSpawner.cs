@@ -1,8 +1,88 @@
+using System.Collections.Generic;
 using UnityEngine;
+using TMPro;
 
+/// <summary>
+/// The tower menu's floor list: one indicator a floor with its map and monster progress. Up and
+/// Down choose a floor, whose people are listed and whose info the INFO tab shows.
+/// </summary>
 public class TowerIndicatorSpawner : MonoBehaviour
 {
-    public void ClickArrow(bool right) { }
+    public GameObject indicatorPrefab;
+    public SelectableNPC npcPrefab;
+    public Transform npcList;
+    public TextTab npcTab;
+    public TextTab infoTab;
+    private List<GameObject> indicators = new List<GameObject>();
+    private List<GameObject> people = new List<GameObject>();
+    private int floor;
+    private NPC currentNPC;
 
-    public void ClickNPC(int id) { }
+    // Update is called once per frame
+    void Update()
+    {
+        if (Input.GetButtonDown("Up Arrow")) {
+            ChooseFloor(floor + 1);
+        } else if (Input.GetButtonDown("Down Arrow")) {
+            ChooseFloor(floor - 1);
+        }
+    }
+
+    /// <summary>
+    /// Called when the menu opens. An indicator's children are its label, its map bar and its
+    /// monster bar; a floor not yet visited shows N/A.
+    /// </summary>
+    public void Open() {
+        GameInformation info = GameInformation.instance;
+        foreach (GameObject indicator in indicators) {
+            Destroy(indicator);
+        }
+        indicators.Clear();
+        for (int f = 0; f < info.GetFloorAmount(); f++) {
+            GameObject indicator = Instantiate(indicatorPrefab, transform);
+            bool visited = info.GetMaps()[f].isVisited;
+            indicator.transform.GetChild(1).GetComponent<ProgressBar>().SetProgress(visited ? info.GetMapProgress(f) : -1);
+            indicator.transform.GetChild(2).GetComponent<ProgressBar>().SetProgress(visited ? info.GetMonsterProgress(f) : -1);
+            indicators.Add(indicator);
+        }
+        ChooseFloor(info.GetCurrentFloor());
+    }
+
+    void ChooseFloor(int f) {
+        GameInformation info = GameInformation.instance;
+        floor = Mathf.Clamp(f, 0, indicators.Count - 1);
+        for (int i = 0; i < indicators.Count; i++) {
+            indicators[i].transform.GetChild(0).GetComponent<TextMeshProUGUI>().text = (i == floor ? "> " : string.Empty) + "Floor " + i;
+        }
+        foreach (GameObject person in people) {
+            Destroy(person);
+        }
+        people.Clear();
+        currentNPC = null;
+        NPC mapmaker = info.GetMapmaker(floor);
+        List<NPC> npcs = info.GetNPCs();
+        for (int i = 0; i < npcs.Count; i++) {
+            if (npcs[i].floor == floor) {
+                SelectableNPC person = Instantiate(npcPrefab, npcList);
+                person.id = i;
+                person.tower = this;
+                string name = npcs[i] == mapmaker ? "Mapmaker" : "Person " + npcs[i].GetIndex();
+                person.GetComponent<TextMeshProUGUI>().text = npcs[i].isFinished() ? name : "???";
+                people.Add(person.gameObject);
+            }
+        }
+        infoTab.SwitchFloor(floor);
+    }
+
+    public void ClickArrow(bool right) {
+        if (currentNPC != null && currentNPC.isFinished()) {
+            npcTab.SwitchPage(right, currentNPC);
+            GameInformation.instance.pageturn();
+        }
+    }
+
+    public void ClickNPC(int id) {
+        currentNPC = GameInformation.instance.GetNPCs()[id];
+        npcTab.SwitchNPC(currentNPC);
+    }
 }

@@ -74,6 +74,7 @@ namespace UnityEngine
         public static float Cos(float f) => (float)Math.Cos(f);
         public static int RoundToInt(float f) => (int)Math.Round(f);
         public static float Max(float a, float b) => Math.Max(a, b);
+        public static int Clamp(int value, int min, int max) => Math.Min(Math.Max(value, min), max);
     }
 
     /// <summary>Seeded anew at each run, so runs repeat exactly.</summary>
