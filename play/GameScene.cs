@@ -259,14 +259,23 @@ public static partial class Scenes
             render.depth_3_spriteholder = Holders(facing + "Depth3", 26, renderObject.transform);
             render.floor = Make(facing + "Floor", renderObject.transform).AddComponent<SpriteRenderer>();
             render.enemySprites = Make(facing + "Enemies", renderObject.transform).transform;
+            Animator light = SpriteObject(facing + "Light", renderObject.transform, Clip("LightFlash", 0.3f));
+            var particles = new ParticleSystem[3];
+            for (int p = 0; p < 3; p++) particles[p] = Make(facing + "Particles" + p, renderObject.transform).AddComponent<ParticleSystem>();
             foreach (string type in EnemyTypes)
             {
+                AnimationClip attack = type == "omnibus" ? Clip("Attack", 1f, (0.3f, "Spit"))
+                    : type == "archenangel" ? Clip("Attack", 1f, (0.2f, "LightFlash"), (0.4f, "StartParticles")) : Clip("Attack", 1f);
                 Animator enemy = SpriteObject(facing + " " + type, render.enemySprites, Clip("Idle", 1f), Clip("Enemy_Shake", 0.5f),
-                    Clip("Enemy_Shake_1", 0.5f), Clip("Enemy_Shake_2", 0.5f), Clip("Furi_Transition", 1f),
-                    type == "omnibus" ? Clip("Attack", 1f, (0.3f, "Spit")) : Clip("Attack", 1f),
+                    Clip("Enemy_Shake_1", 0.5f), Clip("Enemy_Shake_2", 0.5f), Clip("Furi_Transition", 1f), attack,
                     Clip("Attack_1", 1f, (0.1f, "Staff"), (0.3f, "FuriBackspace"), (0.5f, "FuriLaugh")),
                     Clip("Attack_2", 1f, (0.1f, "Staff"), (0.3f, "FuriBackspace"), (0.5f, "Thunder")));
-                enemy.gameObject.AddComponent<EnemyAnimationEvent>().staff = info.staff;
+                var events = enemy.gameObject.AddComponent<EnemyAnimationEvent>();
+                events.staff = info.staff;
+                events.enemylight = light;
+                events.p1 = particles[0];
+                events.p2 = particles[1];
+                events.p3 = particles[2];
                 enemy.gameObject.SetActive(false);
             }
             info.renders[d] = render;
@@ -327,6 +336,7 @@ public static partial class Scenes
 
         var gameover = Make("Gameover", hud.transform).AddComponent<GameoverScript>();
         gameover.gameoverView = Animate(Text("GameoverView", "Game over", hud.transform).gameObject, null, Clip("Gameover", 1f)).gameObject;
+        gameover.statsText = Text("GameoverStats", string.Empty, gameover.gameoverView.transform);
         gameover.gameoverView.SetActive(false);
         gameover.returnView = Animate(Make("ReturnView", hud.transform), null, Clip("Return", 1f, (1f, "ResetGameover"))).gameObject;
         gameover.returnView.AddComponent<GameoverAnimationEvent>();

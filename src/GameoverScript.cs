@@ -1,11 +1,13 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using TMPro;
 
 public class GameoverScript : MonoBehaviour
 {
     public static GameoverScript instance = null;
     public GameObject gameoverView;
     public GameObject returnView;
+    public TextMeshProUGUI statsText;
     private bool shown;
 
     void Awake()
@@ -28,9 +30,12 @@ public class GameoverScript : MonoBehaviour
     }
 
     /// <summary>
-    /// The hearts ran out.
+    /// The hearts ran out. The view tells how many battles were won and signs read.
     /// </summary>
     public void Gameover() {
+        int won = GameInformation.instance.GetBattles().FindAll(b => b.isFinished()).Count;
+        int read = GameInformation.instance.GetSigns().FindAll(s => s.isFinished()).Count;
+        statsText.text = won + " battles won, " + read + " signs read";
         gameoverView.SetActive(true);
         gameoverView.GetComponent<Animator>().Play("Gameover", -1, 0);
         shown = true;

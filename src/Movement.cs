@@ -93,7 +93,7 @@ public class Movement : MonoBehaviour
                     dir = map.startingDir;
                 }
                 enabledBlocks[x, y] = true;
-                if (IsViewable(blocks[x, y])) {
+                if (IsViewable(x, y)) {
                     viewable++;
                 }
             }
@@ -181,8 +181,10 @@ public class Movement : MonoBehaviour
         if (door != null) {
             return door.isUnlocked() ? BlockType.Door : BlockType.LockedDoor;
         }
-        if (info.NPCAt(y, x) != null) {
-            return BlockType.NPC;
+        // A person's tile is empty once the person has left, whatever the map has there.
+        NPC npc = info.NPCAtSomePoint(y, x);
+        if (npc != null) {
+            return npc.isFinished() ? BlockType.Empty : BlockType.NPC;
         }
         HeartContainer heart = info.heartAt(y, x);
         if (heart != null && !heart.isFinished()) {
@@ -198,8 +200,14 @@ public class Movement : MonoBehaviour
     public int RelativeToAbsoluteX(int x) { return cameraX + x; }
     public int RelativeToAbsoluteY(int y) { return cameraY + y; }
 
-    static bool IsViewable(BlockType block) {
-        return block != BlockType.Block && block != BlockType.Bush && block != BlockType.Polish;
+    /// <summary>
+    /// A tile counts toward the floor's map unless the map has a solid block there that no switch
+    /// can open.
+    /// </summary>
+    bool IsViewable(int x, int y) {
+        BlockType block = blocks[x, y];
+        return (block != BlockType.Block && block != BlockType.Bush && block != BlockType.Polish)
+            || GameInformation.instance.IsToggleable(x, y, GameInformation.instance.GetCurrentFloor());
     }
 
     static bool IsWalkable(BlockType block) {
@@ -315,7 +323,7 @@ public class Movement : MonoBehaviour
         for (int i = 0; i < 5; i++) {
             int x = cameraX + around[i, 0];
             int y = cameraY + around[i, 1];
-            if (InMap(x, y) && IsViewable(blocks[x, y])) {
+            if (InMap(x, y) && IsViewable(x, y)) {
                 minimapViewed[floor][y][x] = true;
             }
         }

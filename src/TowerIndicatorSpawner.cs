@@ -14,6 +14,7 @@ public class TowerIndicatorSpawner : MonoBehaviour
     public TextTab npcTab;
     public TextTab infoTab;
     private List<GameObject> indicators = new List<GameObject>();
+    private List<int> floors = new List<int>();
     private List<GameObject> people = new List<GameObject>();
     private int floor;
     private NPC currentNPC;
@@ -22,15 +23,16 @@ public class TowerIndicatorSpawner : MonoBehaviour
     void Update()
     {
         if (Input.GetButtonDown("Up Arrow")) {
-            ChooseFloor(floor + 1);
+            ChooseFloor(floors.IndexOf(floor) + 1);
         } else if (Input.GetButtonDown("Down Arrow")) {
-            ChooseFloor(floor - 1);
+            ChooseFloor(floors.IndexOf(floor) - 1);
         }
     }
 
     /// <summary>
-    /// Called when the menu opens. An indicator's children are its label, its map bar and its
-    /// monster bar; a floor not yet visited shows N/A.
+    /// Called when the menu opens. The first map, the intro, has no indicator, so the menu opens on
+    /// the current floor, or on the intro on the floor the player came from. An indicator's
+    /// children are its label, its map bar and its monster bar; a floor not yet visited shows N/A.
     /// </summary>
     public void Open() {
         GameInformation info = GameInformation.instance;
@@ -38,22 +40,32 @@ public class TowerIndicatorSpawner : MonoBehaviour
             Destroy(indicator);
         }
         indicators.Clear();
+        floors.Clear();
         for (int f = 0; f < info.GetFloorAmount(); f++) {
+            if (info.GetMaps()[f] == info.GetFirstMap()) {
+                continue;
+            }
+            floors.Add(f);
             GameObject indicator = Instantiate(indicatorPrefab, transform);
             bool visited = info.GetMaps()[f].isVisited;
             indicator.transform.GetChild(1).GetComponent<ProgressBar>().SetProgress(visited ? info.GetMapProgress(f) : -1);
             indicator.transform.GetChild(2).GetComponent<ProgressBar>().SetProgress(visited ? info.GetMonsterProgress(f) : -1);
             indicators.Add(indicator);
         }
-        ChooseFloor(info.GetCurrentFloor());
+        int current = info.GetCurrentMap() == info.GetFirstMap() ? info.GetLastFloor() : info.GetCurrentFloor();
+        ChooseFloor(floors.IndexOf(current));
     }
 
-    void ChooseFloor(int f) {
+    /// <summary>
+    /// Chooses the floor of an indicator; an index outside the list takes the nearest end.
+    /// </summary>
+    void ChooseFloor(int index) {
         GameInformation info = GameInformation.instance;
-        floor = Mathf.Clamp(f, 0, indicators.Count - 1);
-        for (int i = 0; i < indicators.Count; i++) {
-            indicators[i].transform.GetChild(0).GetComponent<TextMeshProUGUI>().text = (i == floor ? "> " : string.Empty) + "Floor " + i;
+        int chosen = Mathf.Clamp(index, 0, indicators.Count - 1);
+        for (int n = 0; n < indicators.Count; n++) {
+            indicators[n].transform.GetChild(0).GetComponent<TextMeshProUGUI>().text = (n == chosen ? "> " : string.Empty) + "Floor " + floors[n];
         }
+        floor = floors[chosen];
         foreach (GameObject person in people) {
             Destroy(person);
         }

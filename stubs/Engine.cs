@@ -39,6 +39,7 @@ public static class Engine
         UnityEngine.Random.Reset();
         PlayerPrefs.Reset();
         Input.Clear();
+        Steamworks.SteamUserStats.Reset();
     }
 
     public static void Quit()

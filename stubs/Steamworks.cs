@@ -19,6 +19,11 @@ namespace Steamworks
     {
         static readonly HashSet<string> achieved = new HashSet<string>();
 
+        internal static void Reset()
+        {
+            achieved.Clear();
+        }
+
         public static bool SetAchievement(string name)
         {
             if (!SteamAPI.initialized) return false;

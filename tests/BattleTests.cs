@@ -13,7 +13,10 @@ public class BattleTests
         var run = Run.Saved(false, 1, 1, 1, 0).Keys("U U U U U");
         Assert.Contains("[text] Hint: uncorps: Type each line.", run.Text);
         Assert.False(Player.IsExploring());
+        Assert.True(Engine.Find("East uncorps").activeSelf);
         run.TypeShown().TypeShown().Then("wait 4");
+        Assert.False(Engine.Find("East uncorps").activeSelf);
+        Assert.Contains("[steam] achievement BATTLE", run.Text);
         Assert.Contains("[anim] EastAttack: Attack", run.Text);
         Assert.Contains("[sound] explosionSFX", run.Text);
         Assert.Contains("[text] StreakNumber: 2", run.Text);

@@ -1,5 +1,3 @@
-using System.IO;
-using System.Runtime.Serialization.Formatters.Binary;
 using Xunit;
 
 public class EncounterTests
@@ -50,11 +48,7 @@ public class EncounterTests
         Assert.Contains("[text] InputText: A star hums in the dark.", run.Text);
         run.Then("type \\n", "type \\n", "wait 1");
         Assert.Contains("[sound] saveSFX", run.Text);
-        SaveData data;
-        using (FileStream fs = File.OpenRead(GameInformation.GetDataPath(false)))
-        {
-            data = (SaveData)new BinaryFormatter().Deserialize(fs);
-        }
+        SaveData data = Run.ReadSave(false);
         Assert.Equal((3, 4, 2, Movement.Direction.South), (data.GetX(), data.GetY(), data.GetFloor(), data.GetDirection()));
         Assert.True(data.GetCutscenes()[0] && data.GetLocks()[0]);
     }

@@ -89,6 +89,14 @@ public class Run
         return run.Then("scene Game", "wait 1");
     }
 
+    public static SaveData ReadSave(bool winter)
+    {
+        using (FileStream fs = File.OpenRead(GameInformation.GetDataPath(winter)))
+        {
+            return (SaveData)new BinaryFormatter().Deserialize(fs);
+        }
+    }
+
     /// <summary>Types the sentence the battle shows now.</summary>
     public Run TypeShown()
     {

@@ -1,5 +1,3 @@
-using System.IO;
-using System.Runtime.Serialization.Formatters.Binary;
 using Xunit;
 
 public class SaveTests
@@ -11,11 +9,7 @@ public class SaveTests
     {
         var run = Run.Saved(false, 2, 1, 2, 3, 0).Keys("U U L U").Then("type the stairs go up").Keys("R U U U L L U U U L U")
             .Then("type open\\n", "wait 1.5").Keys("U U").Then("type \\n", "type \\n", "wait 1");
-        SaveData data;
-        using (FileStream fs = File.OpenRead(GameInformation.GetDataPath(false)))
-        {
-            data = (SaveData)new BinaryFormatter().Deserialize(fs);
-        }
+        SaveData data = Run.ReadSave(false);
         Assert.True(data.GetPlaytime() > 10, "" + data.GetPlaytime());
 
         run = new Run(run.DataDir).Play("type Begin", "wait 1", "type continue", "type normal", "wait 5");
