@@ -13,6 +13,7 @@ public class InputManager : MonoBehaviour
     public TextMeshProUGUI inputText;
     public TextMeshProUGUI hintText;
     public TextMeshProUGUI bossSpacesText;
+    public TextMeshProUGUI timerText;
     public float fontScale = 0.05f;
     public Animator inputShake;
     public GameObject spitText;
@@ -54,8 +55,6 @@ public class InputManager : MonoBehaviour
     private LockedDoor door;
     private Cutscene cutscene;
     private int line;
-
-    public TextMeshProUGUI timerText;
 
     /// <summary>
     /// The speedrun clock: time since the new game began, frozen once stopped.

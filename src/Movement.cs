@@ -23,7 +23,8 @@ public class Movement : MonoBehaviour
     private bool moving;
     private int stepX, stepY;
     private Direction turnTo;
-    private Toggle currentSwitch;
+
+    Render[] renders { get { return GameInformation.instance.renders; } }
 
     void Awake()
     {
@@ -112,8 +113,6 @@ public class Movement : MonoBehaviour
         renders[(int)dir].MovementStuff();
         ReRender();
     }
-
-    Render[] renders { get { return GameInformation.instance.renders; } }
 
     public void SetCoords(int x, int y) {
         cameraX = x;
@@ -246,8 +245,7 @@ public class Movement : MonoBehaviour
             InputManager.instance.BeginLock(info.lockAt(y, x));
         } else if (front == BlockType.ToggleOn || front == BlockType.ToggleOff) {
             moving = true;
-            currentSwitch = info.toggleAt(y, x);
-            currentSwitch.ToggleToggle();
+            info.toggleAt(y, x).ToggleToggle();
         } else if (IsWalkable(front)) {
             Step(1, "Forward");
         } else {
