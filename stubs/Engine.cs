@@ -14,7 +14,6 @@ public static class Engine
     public const float FrameTime = 1f / 60f;
     public static TextWriter Output = Console.Out;
     public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
-    public static string CurrentScene { get; private set; }
 
     static List<GameObject> objects = new List<GameObject>();
     static List<Object> toDestroy = new List<Object>();
@@ -34,7 +33,6 @@ public static class Engine
         toDestroy.Clear();
         invokes.Clear();
         pendingScene = null;
-        CurrentScene = null;
         Time.time = 0;
         UnityEngine.Random.Reset();
         PlayerPrefs.Reset();
@@ -122,8 +120,6 @@ public static class Engine
         return objects.FirstOrDefault(go => !go.destroyed && !go.asset && go.name == name);
     }
 
-    public static IEnumerable<GameObject> Objects => objects.Where(go => !go.destroyed);
-
     /// <summary>Marks a built object as a prefab: kept out of the scene, used by Instantiate.</summary>
     public static GameObject Prefab(GameObject go)
     {
@@ -138,7 +134,6 @@ public static class Engine
         foreach (GameObject go in objects) MarkDestroyed(go);
         objects = new List<GameObject>();
         invokes.Clear();
-        CurrentScene = scene;
         if (!Scenes.TryGetValue(scene, out Action build))
         {
             Trace("[scene] " + scene + " is missing");

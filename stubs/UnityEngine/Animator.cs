@@ -44,8 +44,6 @@ namespace UnityEngine
 
         public void Play(string stateName) => Play(stateName, -1, float.NegativeInfinity);
 
-        public void Play(string stateName, int layer) => Play(stateName, layer, float.NegativeInfinity);
-
         /// <summary>Without a time, a state that is already playing goes on where it is.</summary>
         public void Play(string stateName, int layer, float normalizedTime)
         {

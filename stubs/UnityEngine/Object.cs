@@ -123,8 +123,6 @@ namespace UnityEngine
         internal bool asset;
         public Transform transform;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -243,7 +241,6 @@ namespace UnityEngine
         public Vector3 localPosition;
 
         public Transform parent { get => parentTransform; set => SetParent(value); }
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
         public void SetParent(Transform newParent)
