@@ -556,9 +556,7 @@ public class InputManager : MonoBehaviour
     void FinishSign() {
         sign.SetFinished(true);
         GameInformation.instance.SetEnvironmentAchievements();
-        inputText.text = string.Empty;
-        mode = Mode.Exploring;
-        Movement.instance.ReRender();
+        BackToExploring();
     }
 
     public void BeginNPC(NPC npc) {
@@ -585,7 +583,7 @@ public class InputManager : MonoBehaviour
             npc.SetFinished(true);
             info.SetNPCAchievements();
             info.normalMusic();
-            EndDialogue();
+            BackToExploring();
         } else if (line < cutscene.GetText().Count) {
             inputText.text = cutscene.GetText()[line];
             info.asteriskNoise();
@@ -595,14 +593,14 @@ public class InputManager : MonoBehaviour
             if (cutscene.hasMusic()) {
                 info.normalMusic();
             }
-            EndDialogue();
+            BackToExploring();
             if (cutscene.shouldSave()) {
                 info.SerializeData(true, CrossSceneInformation.winter);
             }
         }
     }
 
-    void EndDialogue() {
+    void BackToExploring() {
         inputText.text = string.Empty;
         mode = Mode.Exploring;
         Movement.instance.ReRender();
@@ -648,8 +646,7 @@ public class InputManager : MonoBehaviour
     public void OpenLock() {
         door.Unlock();
         GameInformation.instance.SetEnvironmentAchievements();
-        mode = Mode.Exploring;
-        Movement.instance.ReRender();
+        BackToExploring();
     }
 
     /// <summary>
