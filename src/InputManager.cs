@@ -56,30 +56,6 @@ public class InputManager : MonoBehaviour
     private Cutscene cutscene;
     private int line;
 
-    /// <summary>
-    /// The speedrun clock: time since the new game began, frozen once stopped.
-    /// </summary>
-    public class SpeedrunTimer
-    {
-        private float stoppedAt = -1;
-
-        public bool IsRunning() {
-            return CrossSceneInformation.GetSpeedrun() && CrossSceneInformation.start_time >= 0;
-        }
-
-        public float Elapsed() {
-            return (stoppedAt >= 0 ? stoppedAt : Time.time) - CrossSceneInformation.start_time;
-        }
-
-        public void Stop() {
-            if (IsRunning() && stoppedAt < 0) {
-                stoppedAt = Time.time;
-                int hundredths = Mathf.RoundToInt(Elapsed() * 100);
-                CrossSceneInformation.speedtime = (hundredths / 6000) + ":" + (hundredths / 100 % 60).ToString("00") + "." + (hundredths % 100).ToString("00");
-            }
-        }
-    }
-
     void Awake()
     {
         if (instance == null)
@@ -147,7 +123,11 @@ public class InputManager : MonoBehaviour
     public void UpdateSpaces() {
         SpacebarScript.instance.ShowSpaces(spaces);
         int needed = GameInformation.instance.GetBossSpaces();
-        bossSpacesText.text = needed >= 0 ? "/" + needed : string.Empty;
+        if (needed >= 0) {
+            bossSpacesText.text = "/" + needed;
+        } else {
+            bossSpacesText.text = string.Empty;
+        }
     }
 
     /// <summary>
@@ -214,7 +194,11 @@ public class InputManager : MonoBehaviour
             sentence = sentence.Replace("{WPM}", string.Empty + wpm);
             GameInformation.instance.SetDifficulty(wpm);
         }
-        inputText.fontStyle = battle.GetSentenceItalics()[sentenceIndex] ? FontStyles.Italic : FontStyles.Normal;
+        if (battle.GetSentenceItalics()[sentenceIndex]) {
+            inputText.fontStyle = FontStyles.Italic;
+        } else {
+            inputText.fontStyle = FontStyles.Normal;
+        }
         RestartSentence();
     }
 
@@ -313,8 +297,12 @@ public class InputManager : MonoBehaviour
                 info.error();
                 return;
             }
-            spaces += battle.isBoss() ? -1 : 1;
-            spacesEarned += battle.isBoss() ? 0 : 1;
+            if (battle.isBoss()) {
+                spaces--;
+            } else {
+                spaces++;
+                spacesEarned++;
+            }
             info.space();
             UpdateSpaces();
             FinishWord();

@@ -23,8 +23,9 @@ public class Movement : MonoBehaviour
     private bool moving;
     private int stepX, stepY;
     private Direction turnTo;
-
-    Render[] renders { get { return GameInformation.instance.renders; } }
+    // The step one tile ahead in each direction.
+    private int[] dirX = {0, 1, 0, -1};
+    private int[] dirY = {-1, 0, 1, 0};
 
     void Awake()
     {
@@ -110,7 +111,7 @@ public class Movement : MonoBehaviour
         info.normalMusic();
         info.SetViewableTiles(info.GetCurrentFloor(), viewable);
         View();
-        renders[(int)dir].MovementStuff();
+        info.renders[(int)dir].MovementStuff();
         ReRender();
     }
 
@@ -170,28 +171,46 @@ public class Movement : MonoBehaviour
         GameInformation info = GameInformation.instance;
         Toggle toggle = info.toggleAt(y, x);
         if (toggle != null) {
-            return toggle.isFinished() ? BlockType.ToggleOn : BlockType.ToggleOff;
+            if (toggle.isFinished()) {
+                return BlockType.ToggleOn;
+            }
+            return BlockType.ToggleOff;
         }
         Sign sign = info.signAt(y, x);
         if (sign != null) {
-            return sign.isFinished() ? BlockType.BlankSign : BlockType.Sign;
+            if (sign.isFinished()) {
+                return BlockType.BlankSign;
+            }
+            return BlockType.Sign;
         }
         LockedDoor door = info.lockAt(y, x);
         if (door != null) {
-            return door.isUnlocked() ? BlockType.Door : BlockType.LockedDoor;
+            if (door.isUnlocked()) {
+                return BlockType.Door;
+            }
+            return BlockType.LockedDoor;
         }
         // A person's tile is empty once the person has left, whatever the map has there.
         NPC npc = info.NPCAtSomePoint(y, x);
         if (npc != null) {
-            return npc.isFinished() ? BlockType.Empty : BlockType.NPC;
+            if (npc.isFinished()) {
+                return BlockType.Empty;
+            }
+            return BlockType.NPC;
         }
         HeartContainer heart = info.heartAt(y, x);
         if (heart != null && !heart.isFinished()) {
-            return heart.IsContainer() ? BlockType.HeartContainer : BlockType.HeartPiece;
+            if (heart.IsContainer()) {
+                return BlockType.HeartContainer;
+            }
+            return BlockType.HeartPiece;
         }
         Snowball snowball = info.snowballAt(y, x);
         if (snowball != null && !snowball.isFinished()) {
-            return snowball.snowballs > 1 ? BlockType.TwoSnowball : BlockType.Snowball;
+            if (snowball.snowballs > 1) {
+                return BlockType.TwoSnowball;
+            }
+            return BlockType.Snowball;
         }
         return blocks[x, y];
     }
@@ -215,22 +234,19 @@ public class Movement : MonoBehaviour
             || block == BlockType.Snowball || block == BlockType.TwoSnowball;
     }
 
-    int DirX(Direction d) { return d == Direction.East ? 1 : d == Direction.West ? -1 : 0; }
-    int DirY(Direction d) { return d == Direction.South ? 1 : d == Direction.North ? -1 : 0; }
-
     /// <summary>
     /// Up Arrow: a door opens with its clip, a switch flips, anything else that is not walkable
     /// refuses the step.
     /// </summary>
     void Forward() {
-        int x = cameraX + DirX(dir);
-        int y = cameraY + DirY(dir);
+        int x = cameraX + dirX[(int)dir];
+        int y = cameraY + dirY[(int)dir];
         BlockType front = BlockAt(x, y);
         GameInformation info = GameInformation.instance;
         if (front == BlockType.Door) {
             moving = true;
-            stepX = DirX(dir);
-            stepY = DirY(dir);
+            stepX = dirX[(int)dir];
+            stepY = dirY[(int)dir];
             if (info.GetCurrentMap().isFinal) {
                 info.towerdoor();
             } else {
@@ -254,16 +270,16 @@ public class Movement : MonoBehaviour
     }
 
     void Step(int sign, string anim) {
-        int x = cameraX + DirX(dir) * sign;
-        int y = cameraY + DirY(dir) * sign;
+        int x = cameraX + dirX[(int)dir] * sign;
+        int y = cameraY + dirY[(int)dir] * sign;
         BlockType target = BlockAt(x, y);
         if (!IsWalkable(target) || target == BlockType.Door) {
             GameInformation.instance.error();
             return;
         }
         moving = true;
-        stepX = DirX(dir) * sign;
-        stepY = DirY(dir) * sign;
+        stepX = dirX[(int)dir] * sign;
+        stepY = dirY[(int)dir] * sign;
         turnTo = dir;
         if (sign > 0) {
             RenderCameraController.instance.GetComponent<Animator>().Play(CrossSceneInformation.GetMotionForwards(anim), -1, 0);
@@ -296,7 +312,7 @@ public class Movement : MonoBehaviour
         stepX = 0;
         stepY = 0;
         GameInformation.instance.move();
-        renders[(int)dir].MovementStuff();
+        GameInformation.instance.renders[(int)dir].MovementStuff();
         ReRender();
         View();
     }
@@ -410,11 +426,11 @@ public class Movement : MonoBehaviour
     }
 
     public void ReRender() {
-        renders[(int)dir].DisplayWalls();
+        GameInformation.instance.renders[(int)dir].DisplayWalls();
     }
 
     public void SwapTileset() {
-        foreach (Render r in renders) {
+        foreach (Render r in GameInformation.instance.renders) {
             r.LoadSpriteset();
         }
         ReRender();

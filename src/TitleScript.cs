@@ -5,7 +5,6 @@ public class TitleScript : MonoBehaviour
     public static TitleScript instance = null;
     public bool onOptions;
     public AudioSource titleMusic;
-    public float fadeSpeed = 0.5f;
     private bool clicked;
 
     void Awake()
@@ -20,15 +19,6 @@ public class TitleScript : MonoBehaviour
     {
         titleMusic.volume = CrossSceneInformation.GetMusicModifier();
         titleMusic.Play();
-    }
-
-    // Update is called once per frame
-    void Update()
-    {
-        // After a start is chosen the music fades out while the camera zooms.
-        if (clicked && titleMusic.volume > 0) {
-            titleMusic.volume = Mathf.Max(0, titleMusic.volume - fadeSpeed * Time.deltaTime);
-        }
     }
 
     /// <summary>

@@ -47,12 +47,20 @@ public class TowerIndicatorSpawner : MonoBehaviour
             }
             floors.Add(f);
             GameObject indicator = Instantiate(indicatorPrefab, transform);
-            bool visited = info.GetMaps()[f].isVisited;
-            indicator.transform.GetChild(1).GetComponent<ProgressBar>().SetProgress(visited ? info.GetMapProgress(f) : -1);
-            indicator.transform.GetChild(2).GetComponent<ProgressBar>().SetProgress(visited ? info.GetMonsterProgress(f) : -1);
+            float mapProgress = -1;
+            float monsterProgress = -1;
+            if (info.GetMaps()[f].isVisited) {
+                mapProgress = info.GetMapProgress(f);
+                monsterProgress = info.GetMonsterProgress(f);
+            }
+            indicator.transform.GetChild(1).GetComponent<ProgressBar>().SetProgress(mapProgress);
+            indicator.transform.GetChild(2).GetComponent<ProgressBar>().SetProgress(monsterProgress);
             indicators.Add(indicator);
         }
-        int current = info.GetCurrentMap() == info.GetFirstMap() ? info.GetLastFloor() : info.GetCurrentFloor();
+        int current = info.GetCurrentFloor();
+        if (info.GetCurrentMap() == info.GetFirstMap()) {
+            current = info.GetLastFloor();
+        }
         ChooseFloor(floors.IndexOf(current));
     }
 
@@ -63,7 +71,11 @@ public class TowerIndicatorSpawner : MonoBehaviour
         GameInformation info = GameInformation.instance;
         int chosen = Mathf.Clamp(index, 0, indicators.Count - 1);
         for (int n = 0; n < indicators.Count; n++) {
-            indicators[n].transform.GetChild(0).GetComponent<TextMeshProUGUI>().text = (n == chosen ? "> " : string.Empty) + "Floor " + floors[n];
+            string label = "Floor " + floors[n];
+            if (n == chosen) {
+                label = "> " + label;
+            }
+            indicators[n].transform.GetChild(0).GetComponent<TextMeshProUGUI>().text = label;
         }
         floor = floors[chosen];
         foreach (GameObject person in people) {
@@ -78,8 +90,13 @@ public class TowerIndicatorSpawner : MonoBehaviour
                 SelectableNPC person = Instantiate(npcPrefab, npcList);
                 person.id = i;
                 person.tower = this;
-                string name = npcs[i] == mapmaker ? "Mapmaker" : "Person " + npcs[i].GetIndex();
-                person.GetComponent<TextMeshProUGUI>().text = npcs[i].isFinished() ? name : "???";
+                string name = "???";
+                if (npcs[i].isFinished() && npcs[i] == mapmaker) {
+                    name = "Mapmaker";
+                } else if (npcs[i].isFinished()) {
+                    name = "Person " + npcs[i].GetIndex();
+                }
+                person.GetComponent<TextMeshProUGUI>().text = name;
                 people.Add(person.gameObject);
             }
         }

@@ -38,7 +38,6 @@ namespace TMPro
     public enum FontStyles
     {
         Normal = 0,
-        Bold = 1,
         Italic = 2
     }
 

@@ -14,6 +14,16 @@ public class EncounterTests
     }
 
     [Fact]
+    public void ReadingASignAndOpeningALockGiveTheirAchievements()
+    {
+        var run = Run.Saved(false, 2, 1, 2, 0).Keys("U U L U");
+        Assert.DoesNotContain("achievement SIGN", run.Text);
+        run.Then("type the stairs go up").Keys("R R U").Then("type open\\n", "wait 1.5");
+        Assert.Contains("[steam] achievement SIGN", run.Text);
+        Assert.Contains("[steam] achievement PASSWORD", run.Text);
+    }
+
+    [Fact]
     public void AnNpcTalksLineByLineThenLeaves()
     {
         var run = Run.Saved(false, 2, 1, 2, 0).Keys("U U U U L U");

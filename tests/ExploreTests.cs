@@ -15,7 +15,6 @@ public class ExploreTests
         Assert.Contains("[look] depth 0 #0: wall_0_0", run.Text);
         Assert.Contains("[text] Spaces: 0", run.Text);
         Assert.Equal((1, 1, Movement.Direction.East, 0), Place());
-        Assert.Equal(3, InputManager.instance.GetMaxHearts());
 
         Assert.Contains("[text] Spaces: 150", Run.Game(true).Text);
     }

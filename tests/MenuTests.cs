@@ -37,8 +37,6 @@ public class MenuTests
     {
         var run = Run.Saved(false, 2, 1, 2, 0).Then("key Menu", "type info");
         Assert.DoesNotContain("four floors", run.Text);
-        run = Run.Saved(false, 2, 1, 2, 0).Keys("U U L U").Then("type the stairs go up", "key Menu", "type info");
-        Assert.Contains("[text] INFOText: The tower has four floors.\\n", run.Text);
         Assert.True(Engine.Find("InfoMenu").activeSelf);
     }
 

@@ -72,7 +72,6 @@ namespace UnityEngine
         public static float Sin(float f) => (float)Math.Sin(f);
         public static float Cos(float f) => (float)Math.Cos(f);
         public static int RoundToInt(float f) => (int)Math.Round(f);
-        public static float Max(float a, float b) => Math.Max(a, b);
         public static int Clamp(int value, int min, int max) => Math.Min(Math.Max(value, min), max);
     }
 
