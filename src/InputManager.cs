@@ -183,17 +183,8 @@ public class InputManager : MonoBehaviour
         StartSentence();
     }
 
-    /// <summary>
-    /// A {WPM} sentence shows the words typed before it (as Battle counts them) over the minutes
-    /// since the battle began, and that speed sets the difficulty.
-    /// </summary>
     void StartSentence() {
         sentence = battle.GetSentences()[sentenceIndex];
-        if (sentence.Contains("{WPM}")) {
-            int wpm = Mathf.RoundToInt(battle.GetAmountofWordsBeforeWPMCheck() / ((Time.time - battleStart) / 60f));
-            sentence = sentence.Replace("{WPM}", string.Empty + wpm);
-            GameInformation.instance.SetDifficulty(wpm);
-        }
         if (battle.GetSentenceItalics()[sentenceIndex]) {
             inputText.fontStyle = FontStyles.Italic;
         } else {
@@ -308,6 +299,13 @@ public class InputManager : MonoBehaviour
             FinishWord();
         }
         typed += c;
+        // Once the typed input reaches {WPM}, the words typed before it (as Battle counts them)
+        // over the minutes since the battle began set the difficulty, and the speed is typed there.
+        if (typed.Length == sentence.IndexOf("{WPM}")) {
+            int wpm = Mathf.RoundToInt(battle.GetAmountofWordsBeforeWPMCheck() / ((Time.time - battleStart) / 60f));
+            sentence = sentence.Replace("{WPM}", string.Empty + wpm);
+            GameInformation.instance.SetDifficulty(wpm);
+        }
         ShowSentence();
         if (typed.Length == sentence.Length && mode == Mode.Sign) {
             FinishSign();

@@ -20,10 +20,11 @@ public class OptionsKeyboardController : MonoBehaviour
 
     void OnEnable()
     {
+        bool keyboard = isKeyboard;
         Select();
         // Restores the previous mode after Select forced keyboard mode on, so reopening keeps
         // mouse mode.
-        SetKeyboard(isKeyboard);
+        SetKeyboard(keyboard);
     }
 
     // Update is called once per frame

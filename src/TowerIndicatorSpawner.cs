@@ -83,6 +83,8 @@ public class TowerIndicatorSpawner : MonoBehaviour
         }
         people.Clear();
         currentNPC = null;
+        npcTab.textBox.text = string.Empty;
+        npcTab.pageIndicator.GeneratePageBubbles(0, 0);
         NPC mapmaker = info.GetMapmaker(floor);
         List<NPC> npcs = info.GetNPCs();
         for (int i = 0; i < npcs.Count; i++) {

@@ -41,11 +41,9 @@ public class BattleTests
     [Fact]
     public void TheWpmSentenceSetsTheDifficultyFromTheTypingSpeed()
     {
-        Run.Saved(false, 1, 1, 1, 0).Keys("U U U U U").TypeShown();
-        Assert.True(GameInformation.instance.GetDifficulty() >= GameInformation.Difficulty.Hard);
-
-        Run.Saved(false, 1, 1, 1, 0).Keys("U U U U U").Then("wait 8").TypeShown();
-        Assert.Equal(GameInformation.Difficulty.Easy, GameInformation.instance.GetDifficulty());
+        Run.Saved(false, 1, 1, 1, 0).Keys("U U U U U").Then("type good day", "wait 3", "type typing ");
+        Assert.Matches("^<color=green>typing </color>[3-6][0-9] words a minute$", Run.Shown);
+        Assert.Equal(GameInformation.Difficulty.Normal, GameInformation.instance.GetDifficulty());
     }
 
     [Fact]

@@ -30,6 +30,8 @@ public class MenuTests
         Assert.EndsWith("[text] NPCText: Walk every tile to finish one.\n[sound] pageturnSFX\n", run.Text);
         run.Then("click RightArrow");
         Assert.Contains("[text] NPCText: I draw the maps here.\n[sound] pageturnSFX\n", run.Text);
+        run.Then("key Down Arrow");
+        Assert.Equal(string.Empty, Engine.Find("NPCText").GetComponent<TMPro.TextMeshProUGUI>().text);
     }
 
     [Fact]

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -97,10 +98,12 @@ public class Run
         }
     }
 
-    /// <summary>Types the sentence the battle shows now.</summary>
+    /// <summary>Types the rest of the sentence the battle shows now, the speed where it has {WPM}.</summary>
     public Run TypeShown()
     {
-        return Then("type " + Shown);
+        string rest = Regex.Replace(Shown, "<color=green>.*</color>", string.Empty);
+        if (rest.Contains("{WPM}")) return Then("type " + rest.Substring(0, rest.IndexOf("{WPM}"))).TypeShown();
+        return Then("type " + rest);
     }
 
     public static string Shown => Engine.Find("InputText").GetComponent<TMPro.TextMeshProUGUI>().text;

@@ -30,11 +30,12 @@ public class StoryTests
         CrossSceneInformation.dad = true;
         CrossSceneInformation.speedrun = true;
         CrossSceneInformation.speedtime = "12:34.5";
-        run.Then("scene Finale", "wait 7", "key Up Arrow");
+        run.Then("scene Finale", "wait 7");
+        Assert.Contains("[text] Speedtime: 12:34.5", run.Text);
+        run.Then("key Up Arrow");
         Assert.Contains("[anim] Image: EndCutsceneDad", run.Text);
         Assert.False(CrossSceneInformation.dad);
         Assert.Contains("[anim] CreditsFade: CreditsFadeIn\n", run.Text);
-        Assert.Contains("[text] Speedtime: 12:34.5", run.Text);
         Assert.DoesNotContain("load Title", run.Text.Substring(run.Text.IndexOf("Finale built")));
         run.Then("key Up Arrow", "wait 3");
         Assert.EndsWith("[scene] load Title\n[scene] Title built\n[sound] title theme\n", run.Text);

@@ -74,8 +74,10 @@ public class TitleTests
         Assert.Contains("Fullscreen=1, Motion=1, Screenshake=0, Music=1, SFX=2", run.Text);
         Assert.Contains(" windowed", run.Text);
         Assert.Equal(0.1f, Engine.Find("TitleMusic").GetComponent<AudioSource>().volume);
+        run.Then("type options");
+        Assert.Equal("Music: Low", Engine.Find("Music").GetComponent<TMPro.TextMeshProUGUI>().text);
 
         run = new Run(run.DataDir).Play("type options");
-        Assert.Contains("[text] Music: < Music: Low >", run.Text);
+        Assert.Contains("[text] Music: Music: Low", run.Text);
     }
 }

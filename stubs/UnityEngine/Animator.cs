@@ -69,9 +69,10 @@ namespace UnityEngine
             if (clip == null) return;
             string state = current;
             time += deltaTime;
+            float from = reached;
             foreach (AnimationEvent evt in clip.events.OrderBy(e => e.time).ToList())
             {
-                if (evt.time <= reached || evt.time > time + 1e-4f) continue;
+                if (evt.time <= from || evt.time > time + 1e-4f) continue;
                 reached = evt.time;
                 Fire(evt.functionName);
                 if (current != state || destroyed || !enabled || !gameObject.activeInHierarchy) return;
