@@ -188,6 +188,11 @@ public static partial class Scenes
             Floor("normal_1", Movement.Direction.East, 10, 0), Floor("normal_2", Movement.Direction.East, 10, 0) };
         for (int i = 3; i < 10; i++) info.normal_maps.Add(Floor("corridor", Movement.Direction.East, 10, 0));
         info.normal_maps.Add(Floor("normal_10", Movement.Direction.East, 10, 1, final: true));
+        // Floor 1's render effect: a blank glitch object, switched on while the player is there.
+        GameObject glitch = Make("Floor1Glitch");
+        glitch.AddComponent<Kino.DigitalGlitch>();
+        glitch.SetActive(false);
+        info.normal_maps[1].renderFX.Add(glitch);
         info.winter_maps = new List<Map> { Floor("winter_0", Movement.Direction.East, 5, 3, intro: true) };
         for (int i = 1; i < 5; i++) info.winter_maps.Add(Floor("filler", Movement.Direction.North, 5, 3));
         info.winter_maps.Add(Floor("winter_5", Movement.Direction.East, 5, 3, final: true));
@@ -299,7 +304,9 @@ public static partial class Scenes
         Animate(renderCamera, null, zooms.ToArray());
         renderCamera.AddComponent<RenderCameraController>();
         renderCamera.AddComponent<RenderCameraAnimationEvent>();
-        renderCamera.AddComponent<FrostEffect>().enabled = false;
+        var frost = renderCamera.AddComponent<FrostEffect>();
+        frost.enabled = false;
+        foreach (Map map in info.winter_maps) map.frostFX.Add(frost);
 
         var movement = Make("Movement").AddComponent<Movement>();
         GameObject door = Make("Door");

@@ -9,6 +9,7 @@ public class GameoverScript : MonoBehaviour
     public GameObject returnView;
     public TextMeshProUGUI statsText;
     private bool shown;
+    private float shownAt;
 
     void Awake()
     {
@@ -21,8 +22,9 @@ public class GameoverScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // A key on the game-over view brings the game back at the last save.
-        if (shown && Input.anyKeyDown) {
+        // A key on the game-over view, from a later frame than the one that showed it, brings the
+        // game back at the last save.
+        if (shown && Time.time > shownAt && Input.anyKeyDown) {
             shown = false;
             CrossSceneInformation.isLoadingFromDeath = true;
             SceneManager.LoadScene("Game");
@@ -39,6 +41,7 @@ public class GameoverScript : MonoBehaviour
         gameoverView.SetActive(true);
         gameoverView.GetComponent<Animator>().Play("Gameover", -1, 0);
         shown = true;
+        shownAt = Time.time;
     }
 
     /// <summary>

@@ -81,7 +81,7 @@ public class Movement : MonoBehaviour
                     blocks[x, y] = BlockType.Door;
                 } else if (c == new Color(1, 0, 0)) {
                     blocks[x, y] = BlockType.Pit;
-                } else if (c == new Color(0, 0.5f, 0)) {
+                } else if (c == new Color32(0, 128, 0, 255)) {
                     blocks[x, y] = BlockType.Bush;
                 } else if (c == new Color(1, 1, 0)) {
                     blocks[x, y] = BlockType.Polish;

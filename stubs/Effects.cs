@@ -19,7 +19,7 @@ namespace Kino
     {
         internal override void EnabledChanged()
         {
-            Engine.Trace("[effect] DigitalGlitch " + (enabled ? "on" : "off"));
+            Engine.Trace("[effect] DigitalGlitch " + (enabled && gameObject.activeInHierarchy ? "on" : "off"));
         }
     }
 }

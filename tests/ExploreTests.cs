@@ -41,7 +41,7 @@ public class ExploreTests
     [Fact]
     public void StairsAndPitsChangeTheFloor()
     {
-        var run = Run.Game(false).Keys("U U R U U R U U");
+        var run = Run.Game(false).ToFloor2();
         Assert.Equal((1, 2, Movement.Direction.East, 2), Place());
         run.Keys("R U");
         Assert.Equal((1, 1, Movement.Direction.East, 1), Place());
@@ -51,14 +51,14 @@ public class ExploreTests
         Assert.Contains("[anim] RenderCamera: Fall", run.Text);
         Assert.Equal((2, 1, Movement.Direction.South, 1), Place());
 
-        Run.Game(true).Keys("U U U U U U");
+        Run.Game(true).Keys("U U U U U").Then("type \\n", "type \\n").Keys("U");
         Assert.Equal((1, 1, Movement.Direction.East, 5), Place());
     }
 
     [Fact]
     public void ASwitchOpensTheWallItControls()
     {
-        var run = Run.Game(false).Keys("U U R U U R U U").Keys(string.Join(" ", Enumerable.Repeat("U", 13))).Then("look");
+        var run = Run.Game(false).ToFloor2().Keys(string.Join(" ", Enumerable.Repeat("U", 13))).Then("look");
         Assert.Contains("[look] depth 0 #1: wall_0_0", run.Text);
         run.Keys("R U L").Then("look");
         Assert.Contains("[anim] Door: SwitchOn", run.Text);
@@ -70,9 +70,9 @@ public class ExploreTests
     [Fact]
     public void HeartsRaiseTheMaximumAndSnowballsBuildASnowman()
     {
-        Run.Game(false).Keys("U U R U U R U U U U U U U");
+        Run.Game(false).ToFloor2().Keys("U U U U U");
         Assert.Equal(4, InputManager.instance.GetMaxHearts());
-        Run.Game(false).Keys("U U R U U R U U").Keys(string.Join(" ", Enumerable.Repeat("U", 9)));
+        Run.Game(false).ToFloor2().Keys(string.Join(" ", Enumerable.Repeat("U", 9)));
         Assert.Equal(5, InputManager.instance.GetMaxHearts());
         Assert.Equal(0, InputManager.instance.GetHeartPieces());
 

@@ -59,6 +59,12 @@ public class Run
         return this;
     }
 
+    /// <summary>From the start of a new normal game, through the intro floor's save, up to floor 2.</summary>
+    public Run ToFloor2()
+    {
+        return Keys("U U R U U R U").Then("type \\n", "type \\n").Keys("U");
+    }
+
     /// <summary>The Game scene started directly, in winter or not, as the editor would.</summary>
     public static Run Game(bool winter)
     {

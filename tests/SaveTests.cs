@@ -26,12 +26,13 @@ public class SaveTests
     [Fact]
     public void RunningOutOfHeartsEndsInGameOverAndAReturnToTheSave()
     {
-        var run = Run.Saved(false, 1, 1, 1, 0, 0).Keys("U U U U U U").Then("wait 46");
+        // A new game: the intro floor's save comes before any battle.
+        var run = Run.Game(false).ToFloor2().Keys("R U U U U U U").TypeShown().TypeShown().Then("wait 4").Keys("U").Then("wait 46");
         Assert.Contains("[anim] GameoverView: Gameover", run.Text);
         run.Then("key Up Arrow", "wait 2");
         Assert.Contains("[anim] ReturnView: Return", run.Text);
         Assert.True(CrossSceneInformation.isLoadingFromDeath);
-        Assert.Equal((1, 1, 1), (Movement.instance.cameraX, Movement.instance.cameraY, Info.GetCurrentFloor()));
+        Assert.Equal((2, 3, Movement.Direction.West, 0), (Movement.instance.cameraX, Movement.instance.cameraY, Movement.instance.dir, Info.GetCurrentFloor()));
         Assert.Equal(3, InputManager.instance.GetHearts());
     }
 
@@ -42,7 +43,7 @@ public class SaveTests
         CrossSceneInformation.speedrun = true;
         run.Then("scene Game", "wait 2.5");
         Assert.Contains("[text] Timer: 0:02", run.Text);
-        run.Keys("U U U U U U U").TypeShown().Then("wait 4").Keys("U U").TypeShown().TypeShown().Then("wait 4").Keys("U U").Then("wait 7", "key Up Arrow", "wait 1");
+        run.Keys("U U U U U").Then("type \\n", "type \\n").Keys("U U").TypeShown().Then("wait 4").Keys("U U").TypeShown().TypeShown().Then("wait 4").Keys("U U").Then("wait 7", "key Up Arrow", "wait 1");
         Assert.Contains("[scene] Winter Credits built", run.Text);
         Assert.Matches(@"\[text\] Speedtime: 0:\d\d\.\d\d", run.Text);
     }

@@ -44,7 +44,10 @@ public class StoryTests
     [Fact]
     public void CreditsScenesEndOnTheTitle()
     {
-        var run = new Run().Play("scene Credits");
+        // The final floor's stair lies past the angel, with Furi off the way.
+        var run = Run.Saved(false, 10, 1, 1, 4).Keys("U U").TypeShown().TypeShown().Then("wait 4").Keys("U R U L U U U").Then("wait 8");
+        Assert.DoesNotContain("furi", run.Text);
+        Assert.Contains("[scene] Credits built", run.Text);
         Assert.EndsWith("[scene] Title built\n[sound] title theme\n", run.Text);
 
         run = new Run().Play("scene Winter Credits", "wait 6", "type a", "type b");

@@ -138,6 +138,8 @@ namespace UnityEngine
             bool was = activeInHierarchy;
             active = value;
             if (!was && activeInHierarchy) Engine.Activate(this);
+            // A component of an object switched off is out of force, though it stays enabled.
+            if (!Engine.Building) foreach (Behaviour b in GetComponents<Behaviour>()) b.EnabledChanged();
         }
 
         public T GetComponent<T>() where T : class
