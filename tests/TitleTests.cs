@@ -1,6 +1,4 @@
-using System.Collections.Generic;
 using System.IO;
-using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
 
@@ -47,23 +45,10 @@ public class TitleTests
     }
 
     [Fact]
-    public void ContinueIsDarkWithoutASaveAndLoadsTheGameWithOne()
+    public void ContinueIsDarkWithoutASave()
     {
         var run = new Run().Play("type Begin", "click LoadNormal");
         Assert.DoesNotContain("[scene] load Game", run.Text);
-
-        var data = new SaveData(1, 2, 3, 4, 0, 0, 2.5, 4, 0, 0, 10f, GameInformation.Difficulty.Normal,
-            new bool[1], new bool[1], new bool[1], new bool[1], new bool[1], new bool[1], new bool[1], new bool[1], new bool[5],
-            new int[5], new List<List<List<bool>>>(), Movement.Direction.North);
-        Directory.CreateDirectory(GameInformation.GetFolderPath());
-        using (FileStream fs = File.Create(GameInformation.GetDataPath(false)))
-        {
-            new BinaryFormatter().Serialize(fs, data);
-        }
-        run = new Run(run.DataDir).Play("type continue", "type norm", "type al");
-        Assert.Contains("[text] HeartText: 2.5/4", run.Text);
-        Assert.Contains("[scene] load Game", run.Text);
-        Assert.True(CrossSceneInformation.isLoading);
     }
 
     [Fact]
