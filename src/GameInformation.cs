@@ -434,7 +434,7 @@ public class GameInformation : MonoBehaviour
         }
 
         BinaryFormatter formatter = new BinaryFormatter();
-        using (FileStream fs = File.Open(GetDataPath(winter), FileMode.OpenOrCreate)) {
+        using (FileStream fs = File.Open(GetDataPath(winter), FileMode.Create)) {
             formatter.Serialize(fs, data);
         }
 

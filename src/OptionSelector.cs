@@ -13,6 +13,7 @@ public class OptionSelector : MonoBehaviour
     public bool newGame;
     public bool hovering;
     public OptionSelector otherselector;
+    bool pointed;
 
     // Start is called before the first frame update
     void Start()
@@ -24,10 +25,14 @@ public class OptionSelector : MonoBehaviour
     void Update()
     {
         if (hovering) {
+            // Opened under the pointer, the options close once it has left them all.
+            hovering = !pointed;
+            pointed = false;
             if (newGame) {
                 foreach (GameObject o in  options) {
                     if (o.GetComponent<NewGameScript>().pointeron) {
                         hovering = true;
+                        pointed = true;
                         otherselector.StopHover();
                     }
                 }
@@ -35,6 +40,7 @@ public class OptionSelector : MonoBehaviour
                 foreach (GameObject o in  options) {
                     if (o.GetComponent<LoadGameScript>().pointeron) {
                         hovering = true;
+                        pointed = true;
                         otherselector.StopHover();
                     }
                 }
@@ -52,6 +58,7 @@ public class OptionSelector : MonoBehaviour
     public void ShowOptions() {
         if (!hovering) {
             hovering = true;
+            pointed = false;
             otherselector.StopHover();
             GetComponent<KeyboardSelection>().SetTypable(false);
             anim.Play("FadeOut");

@@ -148,9 +148,9 @@ public class Render : MonoBehaviour
 			} else if (renderDir == Movement.Direction.East) {
 				floorSprite++;
 
-				// East cycles 3, 4, 5. A value above 5, such as 13 left from a North frame, also
-				// wraps to 3.
-				if (floorSprite > 5)
+				// East cycles 3, 4, 5. A value left from the North/South frames, below 3 or above 5
+				// such as 13, also goes to 3.
+				if (floorSprite > 5 || floorSprite < 3)
 					floorSprite = 3;
 
 				floor.sprite = floors[floorSprite];

@@ -24,6 +24,7 @@ public class ExploreTests
     {
         var run = Run.Game(false).Then("look");
         string floor = Engine.Find("EastFloor").GetComponent<UnityEngine.SpriteRenderer>().sprite.name;
+        Assert.Equal("floor_0_3", floor);
         run.Keys("L U");
         Assert.Contains("[sound] errorSFX", run.Text);
         Assert.Equal((1, 1, Movement.Direction.North, 0), Place());

@@ -49,6 +49,14 @@ public class TitleTests
     {
         var run = new Run().Play("type Begin", "click LoadNormal");
         Assert.DoesNotContain("[scene] load Game", run.Text);
+
+        // Hovered over for a frame, the entries close once the pointer has left them.
+        var entry = Engine.Find("LoadNormal").GetComponent<LoadGameScript>();
+        entry.OnPointerEnter(null);
+        run.Then("wait 0.1");
+        entry.OnPointerExit(null);
+        run.Then("wait 0.1");
+        Assert.EndsWith("[anim] LoadWinter: FadeOut", run.Text.Trim());
     }
 
     [Fact]
