@@ -335,21 +335,21 @@ public class GameInformation : MonoBehaviour
         bool[] newHeartContainers = new bool[maxID + 1];
 
         maxID = 0;
-        foreach (Snowball hc in snowballs)
+        foreach (Snowball s in snowballs)
         {
-            if (hc.EID > maxID)
+            if (s.EID > maxID)
             {
-                maxID = hc.EID;
+                maxID = s.EID;
             }
         }
         bool[] newSnowballs = new bool[maxID + 1];
 
         maxID = 0;
-        foreach (Toggle hc in toggles)
+        foreach (Toggle t in toggles)
         {
-            if (hc.EID > maxID)
+            if (t.EID > maxID)
             {
-                maxID = hc.EID;
+                maxID = t.EID;
             }
         }
         bool[] newToggles = new bool[maxID + 1];
@@ -401,19 +401,19 @@ public class GameInformation : MonoBehaviour
             }
         }
 
-        foreach (Snowball hc in snowballs)
+        foreach (Snowball s in snowballs)
         {
-            if (hc.EID > -1)
+            if (s.EID > -1)
             {
-                newSnowballs[hc.EID] = hc.isFinished();
+                newSnowballs[s.EID] = s.isFinished();
             }
         }
 
-        foreach (Toggle hc in toggles)
+        foreach (Toggle t in toggles)
         {
-            if (hc.EID > -1)
+            if (t.EID > -1)
             {
-                newToggles[hc.EID] = hc.isFinished();
+                newToggles[t.EID] = t.isFinished();
             }
         }
 
@@ -814,8 +814,8 @@ public class GameInformation : MonoBehaviour
                     int x = Convert.ToInt32(levelsInfo.Attributes["x"].InnerText);
                     int y = Convert.ToInt32(levelsInfo.Attributes["y"].InnerText);
 
-                    string result = levelsInfo.InnerText;
-                    LockedDoor l = new LockedDoor(result, x, y, i);
+                    string password = levelsInfo.InnerText;
+                    LockedDoor l = new LockedDoor(password, x, y, i);
                     if (id != -1) {
                         l.EID = id;
                     }
@@ -916,12 +916,12 @@ public class GameInformation : MonoBehaviour
 
                     bool up = (levelsInfo.Name == "stairup");
 
-                    Stair p = new Stair(x, y, targetX, targetY, i, up, dir);
+                    Stair s = new Stair(x, y, targetX, targetY, i, up, dir);
                     if (id != -1)
                     {
-                        p.EID = id;
+                        s.EID = id;
                     }
-                    stairs.Add(p);
+                    stairs.Add(s);
                 }
                 else if (levelsInfo.Name == "heart")
                 {
@@ -942,19 +942,19 @@ public class GameInformation : MonoBehaviour
                     int x = Convert.ToInt32(levelsInfo.Attributes["x"].InnerText);
                     int y = Convert.ToInt32(levelsInfo.Attributes["y"].InnerText);
 
-                    Snowball hc = new Snowball(x, y, i, false);
+                    Snowball s = new Snowball(x, y, i, false);
                     if (id != -1)
                     {
-                        hc.EID = id;
+                        s.EID = id;
                     }
-                    snowballs.Add(hc);
+                    snowballs.Add(s);
                 }
                 else if (levelsInfo.Name == "toggle") {
                     int x = Convert.ToInt32(levelsInfo.Attributes["x"].InnerText);
                     int y = Convert.ToInt32(levelsInfo.Attributes["y"].InnerText);
 
-                    List<Vector2Int> allT = new List<Vector2Int>();
-                    List<bool> allP = new List<bool>();
+                    List<Vector2Int> blocks = new List<Vector2Int>();
+                    List<bool> startingStates = new List<bool>();
 
                     XmlNodeList tList = levelsInfo.ChildNodes;
                     foreach (XmlNode node in tList) {
@@ -963,16 +963,16 @@ public class GameInformation : MonoBehaviour
                         int currY = Convert.ToInt32(node.Attributes["y"].InnerText);
                         Vector2Int tile = new Vector2Int(currX, currY);
 
-                        allT.Add(tile);
-                        allP.Add(powered);
+                        blocks.Add(tile);
+                        startingStates.Add(powered);
                     }
 
-                    Toggle hc = new Toggle(x, y, i, allT, allP);
+                    Toggle t = new Toggle(x, y, i, blocks, startingStates);
                     if (id != -1)
                     {
-                        hc.EID = id;
+                        t.EID = id;
                     }
-                    toggles.Add(hc);
+                    toggles.Add(t);
                 }
             }
         }
@@ -1350,11 +1350,11 @@ public class GameInformation : MonoBehaviour
     }
 
     void PlaySFX(AudioClip clip, float volume) {
-        AudioSource temp = Instantiate(sfx);
-        temp.clip = clip;
-        temp.volume = volume * CrossSceneInformation.GetSFXModifier();
-        temp.Play();
-        temp.GetComponent<CustomSFX>().SetInvoke("Kill", clip.length);
+        AudioSource source = Instantiate(sfx);
+        source.clip = clip;
+        source.volume = volume * CrossSceneInformation.GetSFXModifier();
+        source.Play();
+        source.GetComponent<CustomSFX>().SetInvoke("Kill", clip.length);
     }
 
     public void PlayKana(string anim) {
@@ -1684,12 +1684,12 @@ public class GameInformation : MonoBehaviour
             }
         }
 
-        foreach (Sign l in signs)
+        foreach (Sign s in signs)
         {
             /* only display sign data if the player is on the correct floor and has read the sign */
-            if (l.floor == floor && l.isFinished() && l.GetInfo() != string.Empty)
+            if (s.floor == floor && s.isFinished() && s.GetInfo() != string.Empty)
             {
-                info += l.GetInfo() + '\n';
+                info += s.GetInfo() + '\n';
             }
         }
 

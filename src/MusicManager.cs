@@ -29,9 +29,9 @@ public class MusicManager : MonoBehaviour
             {
                 currentSong.FadeOut();
             }
-            Music i = Instantiate(musicprefab);
-            i.Play(song, fadein);
-            currentSong = i;
+            Music music = Instantiate(musicprefab);
+            music.Play(song, fadein);
+            currentSong = music;
             currentSong.transform.parent = gameObject.transform;
         }
     }
