@@ -741,7 +741,7 @@ public class GameInformation : MonoBehaviour
 
                     string enemyType = levelsInfo.Attributes["type"].InnerText;
                     string hint = levelsInfo.Attributes["hint"].InnerText;
-                    int encounterId = Array.IndexOf(enemyTypes, levelsInfo.Attributes["type"].InnerText);
+                    int encounterId = Array.IndexOf(enemyTypes, enemyType);
                     int x = Convert.ToInt32(levelsInfo.Attributes["x"].InnerText);
                     int y = Convert.ToInt32(levelsInfo.Attributes["y"].InnerText);
                     double atk = defaultAtk;
@@ -1335,14 +1335,12 @@ public class GameInformation : MonoBehaviour
 
     public void explode(Movement.Direction dir)
     {
-        Transform position = renders[(int)dir].getEnemyPosition();
         PlaySFX(explosionSFX, explosionVol);
         explosionSprite[(int)dir].Play("Dust");
         shake.Shake();
     }
 
     public void furi_explode(Movement.Direction dir) {
-        Transform position = renders[(int)dir].getEnemyPosition();
         PlaySFX(furideathSFX, defaultVol);
         MusicManager.instance.QueueSong(null, true);
         explosionSprite[(int)dir].Play("Furi_Explosion");
@@ -1704,7 +1702,7 @@ public class GameInformation : MonoBehaviour
         if (maps[floor].isVisited) {
             int max = viewableTileCount[floor];
             int current = Movement.instance.GetViewedTileCount(floor);
-            return ((float)current) / ((float)max);
+            return (float)current / max;
         }
         return 0;
     }
@@ -1747,7 +1745,7 @@ public class GameInformation : MonoBehaviour
                 return 1;
             }
             
-            return ((float)finished) / ((float)total);
+            return (float)finished / total;
         }
         
         return 0;

@@ -304,7 +304,7 @@ public class InputManager : MonoBehaviour
         if (typed.Length == sentence.IndexOf("{WPM}")) {
             int wpm = Mathf.RoundToInt(battle.GetAmountofWordsBeforeWPMCheck() / ((Time.time - battleStart) / 60f));
             sentence = sentence.Replace("{WPM}", string.Empty + wpm);
-            GameInformation.instance.SetDifficulty(wpm);
+            info.SetDifficulty(wpm);
         }
         ShowSentence();
         if (typed.Length == sentence.Length && mode == Mode.Sign) {
